@@ -1,0 +1,16 @@
+public enum ScreenPosition
+{
+	/// <summary>
+	/// This is a row-major 3×3 grid, so value = row * 3 + column. For example, LowerMiddle = 2 * 3
+	/// + 1 = 7.
+	/// </summary>
+	UpperLeft = 0,
+	UpperMiddle = 1,
+	UpperRight = 2,
+	Left = 3,
+	Middle = 4,
+	Right = 5,
+	LowerLeft = 6,
+	LowerMiddle = 7,
+	LowerRight = 8
+}
