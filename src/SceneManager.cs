@@ -49,6 +49,8 @@ public class SceneManager : SingletonCustom<SceneManager>
 
 		mPastScene = mNowScene = mNextScene = SCENE_TYPE.TITLE;
 
+		SingletonCustom<GlobalCameraManager>.Instance.SetInit(Screen.width, Screen.height);
+
 		for(int i=0; i<mSceneObjectPref.Length; ++i)
 		{
 			mSceneObjectPref[i] = (GameObject)Resources.Load(LOAD_SCENE_NAME[i]);
