@@ -200,7 +200,8 @@ public class GameHost
 		}
 		foreach (GameObject go in Engine.LiveObjects)
 		{
-			string line = Describe(go);
+			bool digit = go.transform.parent != null && go.transform.parent.GetComponent<NumberSpriteManager>() != null;
+			string line = digit ? null : Describe(go);
 			if (line != null && go.activeInHierarchy) { mOut.WriteLine(line); }
 		}
 	}
@@ -208,6 +209,19 @@ public class GameHost
 	static IEnumerable<Transform> Children(Transform t)
 	{
 		for (int i = 0; i < t.childCount; i++) { yield return t.GetChild(i); }
+	}
+
+	// The number that a NumberSpriteManager shows: the last character of each digit sprite's name.
+	static string Digits(Transform number)
+	{
+		string digits = "";
+		foreach (Transform child in Children(number).Where(c => c.gameObject.activeSelf))
+		{
+			tk2dBaseSprite sprite = child.GetComponent<tk2dBaseSprite>();
+			string name = sprite == null ? "" : sprite.GetTextureName();
+			if (name.Length > 0) { digits += name[name.Length - 1]; }
+		}
+		return digits;
 	}
 
 	static string Describe(GameObject go)
@@ -224,9 +238,15 @@ public class GameHost
 		if (text != null) { parts.Add("\"" + text.text + "\""); }
 		tk2dTextMesh text2d = go.GetComponent<tk2dTextMesh>();
 		if (text2d != null) { parts.Add("\"" + text2d.text + "\""); }
+		if (go.GetComponent<NumberSpriteManager>() != null) { parts.Add("number " + Digits(go.transform)); }
+		SpriteRenderer image = go.GetComponent<SpriteRenderer>();
+		if (image != null && image.sprite != null)
+		{
+			parts.Add(string.Format(CultureInfo.InvariantCulture, "image {0}x{1} scale {2:0.###}", image.sprite.rect.width, image.sprite.rect.height, go.transform.localScale.x));
+		}
 		GUIText guiText = go.GetComponent<GUIText>();
 		if (guiText != null) { parts.Add("\"" + guiText.text.Replace("\n", " ") + "\""); }
-		if (sprite == null && parts.Count == 0) { return null; }
+		if (parts.Count == 0 && sprite == null) { return null; }
 		Vector3 p = go.transform.position;
 		parts.Add(string.Format(CultureInfo.InvariantCulture, "at {0:0},{1:0}", p.x, p.y));
 		return go.name + " " + string.Join(" ", parts);

@@ -72,6 +72,14 @@ static partial class Scenes
 		help.mReturnButton.SetActive(false);
 		help.mHelpList = HelpPages(helpObj, "");
 		help.mHelpListEnglish = HelpPages(helpObj, Define.TEXTURE_ENGLISH_NAME);
+
+		// The key C captures the screen and shows it as a sprite.
+		GameObject dialogObj = Build.Obj("DialogController", null, 375f, 667f);
+		DialogController dialog = dialogObj.Add<DialogController>();
+		dialog.sr = dialogObj.Add<SpriteRenderer>();
+		dialog.ss = dialogObj.Add<ScreenShot>();
+
+		Build.Obj("MemoryCheck", null, 10f, 1300f).Add<GUIText>().gameObject.Add<MemoryCheck>();
 	}
 
 	static GameObject[] AudioObjects<T>(GameObject parent, int count) where T : struct, Enum

@@ -215,7 +215,7 @@ public class MainStageManager : MonoBehaviour {
 				CalcManager.mCalcVector3.x = mFieldAndhor[LEFT_ANCHOR].position.x;
 				CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * mNowStageData.mFieldLeftSidePos[i];
 
-				mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.FIELD_LEFT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.FIELD_LEFT].transform.rotation, this.transform);
+				mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT].transform.rotation, this.transform);
 
 				mCreateObj.SetMaterial(mObjectMaterial[_areaNo]);
 				// Field-side pieces appear without the spawn effect and stay kinematic, so
@@ -232,7 +232,7 @@ public class MainStageManager : MonoBehaviour {
 				CalcManager.mCalcVector3.x = mFieldAndhor[RIGHT_ANCHOR].position.x;
 				CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * mNowStageData.mFieldRightSidePos[i];
 				
-				mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.FIELD_RIGHT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.FIELD_RIGHT].transform.rotation, this.transform);
+				mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT].transform.rotation, this.transform);
 				
 				mCreateObj.SetMaterial(mObjectMaterial[_areaNo]);
 				mCreateObj.SetCreateEffectFlg(false);
@@ -765,7 +765,7 @@ public class MainStageManager : MonoBehaviour {
 			// ±5%.
 			CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * (0.35f + 0.45f * i + Random.Range(-0.05f,0.05f));
 			
-			mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.FIELD_LEFT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.FIELD_LEFT].transform.rotation);
+			mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT].transform.rotation);
 			mCreateObj.transform.parent = this.transform;
 			
 			mCreateObj.SetMaterial(mObjectMaterial[_areaNo]);
@@ -779,7 +779,7 @@ public class MainStageManager : MonoBehaviour {
 			CalcManager.mCalcVector3.x = mFieldAndhor[RIGHT_ANCHOR].position.x;
 			CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * (0.35f + 0.45f * i + Random.Range(-0.05f,0.05f));
 			
-			mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.FIELD_RIGHT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.FIELD_RIGHT].transform.rotation);
+			mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT].transform.rotation);
 			mCreateObj.transform.parent = this.transform;
 			
 			mCreateObj.SetMaterial(mObjectMaterial[_areaNo]);

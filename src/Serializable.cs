@@ -18,7 +18,7 @@ public class Serializable
         PlayerPrefs.SetString(_saveKey, mString);//文字列を保存
     }
     ///指定したKeyで_statusDataを読み込む
-    public static void Loaddata<T>(string _saveKey, T _saveData)
+    public static void Loaddata<T>(string _saveKey, ref T _saveData)
     {
         mMemoryStream = new MemoryStream(Convert.FromBase64String(PlayerPrefs.GetString(_saveKey)));
         _saveData = (T)mBinaryFormatter.Deserialize(mMemoryStream);

@@ -37,7 +37,7 @@ public class Play
 		return new Play(language);
 	}
 
-	string Take()
+	public string Take()
 	{
 		string text = mOut.ToString();
 		mOut.GetStringBuilder().Clear();

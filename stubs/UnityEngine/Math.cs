@@ -33,6 +33,12 @@ namespace UnityEngine
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
+		public float this[int index]
+		{
+			get { return index == 0 ? x : (index == 1 ? y : z); }
+			set { if (index == 0) { x = value; } else if (index == 1) { y = value; } else { z = value; } }
+		}
+
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
@@ -224,6 +230,8 @@ namespace UnityEngine
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
+		public static float Clamp(float f, float min, float max) { return f < min ? min : (f > max ? max : f); }
+		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 		public static float Clamp01(float f) { return f < 0f ? 0f : (f > 1f ? 1f : f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}

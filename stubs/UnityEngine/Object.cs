@@ -117,6 +117,16 @@ namespace UnityEngine
 			return default(T);
 		}
 
+		public T[] GetComponents<T>()
+		{
+			List<T> found = new List<T>();
+			foreach (Component c in mComponents)
+			{
+				if (c is T && !c.mDestroyed) { found.Add((T)(object)c); }
+			}
+			return found.ToArray();
+		}
+
 		public static GameObject FindGameObjectWithTag(string tag) { return Engine.FindWithTag(tag); }
 
 		public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false); }

@@ -2,6 +2,8 @@
 // their values; AudioSource.Play prints the name of its object; a camera maps world and screen
 // points by a plain projection.
 using System;
+using System.IO;
+using System.IO.Compression;
 
 namespace UnityEngine
 {
@@ -70,19 +72,85 @@ namespace UnityEngine
 		public float endWidth = 1f;
 	}
 
+	/// <summary>A texture with RGBA pixels. Nothing is rendered, so the screen it reads is black.</summary>
 	public class Texture2D : Object
 	{
-		[SerializeField] int mWidth;
-		[SerializeField] int mHeight;
+		int mWidth;
+		int mHeight;
+		byte[] mPixels;
 
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
 		{
 			mWidth = width;
 			mHeight = height;
+			mPixels = new byte[width * height * 4];
 		}
 
 		public int width { get { return mWidth; } }
 		public int height { get { return mHeight; } }
+
+		public void ReadPixels(Rect source, int destX, int destY)
+		{
+			for (int y = 0; y < (int)source.height && destY + y < mHeight; y++)
+			{
+				for (int x = 0; x < (int)source.width && destX + x < mWidth; x++)
+				{
+					int i = ((destY + y) * mWidth + destX + x) * 4;
+					mPixels[i] = mPixels[i + 1] = mPixels[i + 2] = 0;
+					mPixels[i + 3] = 255;
+				}
+			}
+		}
+
+		public void Apply() { }
+
+		public byte[] EncodeToPNG()
+		{
+			MemoryStream png = new MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+			byte[] header = new byte[13];
+			BigEndian(header, 0, mWidth);
+			BigEndian(header, 4, mHeight);
+			header[8] = 8;
+			header[9] = 6;
+			Chunk(png, "IHDR", header);
+			MemoryStream raw = new MemoryStream();
+			using (ZLibStream z = new ZLibStream(raw, CompressionLevel.Fastest, true))
+			{
+				// PNG rows run from the top; Unity's pixel rows from the bottom.
+				for (int y = mHeight - 1; y >= 0; y--)
+				{
+					z.WriteByte(0);
+					z.Write(mPixels, y * mWidth * 4, mWidth * 4);
+				}
+			}
+			Chunk(png, "IDAT", raw.ToArray());
+			Chunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+
+		static void BigEndian(byte[] b, int at, int v)
+		{
+			b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v;
+		}
+
+		static void Chunk(Stream png, string type, byte[] data)
+		{
+			byte[] head = new byte[8];
+			BigEndian(head, 0, data.Length);
+			for (int i = 0; i < 4; i++) { head[4 + i] = (byte)type[i]; }
+			png.Write(head, 0, 8);
+			png.Write(data, 0, data.Length);
+			uint crc = 0xFFFFFFFF;
+			for (int i = 4; i < 8 + data.Length; i++)
+			{
+				crc ^= i < 8 ? head[i] : data[i - 8];
+				for (int k = 0; k < 8; k++) { crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1; }
+			}
+			byte[] tail = new byte[4];
+			BigEndian(tail, 0, (int)~crc);
+			png.Write(tail, 0, 4);
+		}
 	}
 
 	public enum TextureFormat

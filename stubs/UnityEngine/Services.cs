@@ -146,6 +146,9 @@ namespace UnityEngine
 
 		public static int loadedLevel { get { return Engine.sLoadedLevel; } }
 
+		/// <summary>Where the app may write files; the host or a test points it elsewhere.</summary>
+		public static string persistentDataPath { get; set; } = Directory.GetCurrentDirectory();
+
 		internal static void Reset() { isQuitting = false; }
 
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }

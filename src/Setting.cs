@@ -1,0 +1,8 @@
+/// <summary>
+/// 共通の数値定数
+/// </summary>
+public class Setting
+{
+	public const float VALUE_POINT_ZERO = 0.0f;
+	public const float VALUE_THOUSAND = 1000.0f;
+}
