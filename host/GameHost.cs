@@ -159,30 +159,30 @@ public class GameHost
 		return new Vector2(0f, 0f);
 	}
 
-	// The ball (the object tagged MyPack) and the collider of the object named NAME.
+	// The ball (the object tagged MyPack) and the collider of the object named NAME; of several
+	// objects so named, the first that the ball can touch.
 	void Contact(string kind, string name)
 	{
-		GameObject ballObj = GameObject.FindGameObjectWithTag("MyPack");
-		GameObject other = FindActive(name, go => go.GetComponent<Collider>() != null);
-		if (ballObj == null || other == null)
+		GameObject ballObj = GameObject.FindGameObjectWithTag(Define.TAG_MY_PACK);
+		if (ballObj == null)
 		{
-			mOut.WriteLine("? no " + (ballObj == null ? "ball" : name) + " to touch");
+			mOut.WriteLine("? no ball");
 			return;
 		}
 		Collider ball = ballObj.GetComponent<Collider>();
-		Collider collider = other.GetComponent<Collider>();
-		bool touched;
-		if (kind == "enter") { touched = Engine.TriggerEnter(ball, collider); }
-		else if (kind == "exit") { touched = Engine.TriggerExit(ball, collider); }
-		else
+		Vector3 at = ballObj.transform.position;
+		Collider[] others = Engine.LiveObjects.Where(go => go.name == name && go.activeInHierarchy && go.GetComponent<Collider>() != null)
+			.Select(go => go.GetComponent<Collider>()).ToArray();
+		Collider other = others.FirstOrDefault(c => Engine.Touching(ball, c) && (kind == "collide") != (ball.isTrigger || c.isTrigger)) ?? others.FirstOrDefault();
+		bool touched = other != null;
+		if (touched && kind == "enter") { touched = Engine.TriggerEnter(ball, other); }
+		else if (touched && kind == "exit") { touched = Engine.TriggerExit(ball, other); }
+		else if (touched && Engine.Collide(ball, other, at, false))
 		{
-			touched = Engine.Collide(ball, collider, ballObj.transform.position, false);
-			if (touched)
-			{
-				Frames(1);
-				Engine.Collide(ball, collider, ballObj.transform.position, true);
-			}
+			Frames(1);
+			Engine.Collide(ball, other, at, true);
 		}
+		else { touched = false; }
 		if (!touched) { mOut.WriteLine("? the ball does not touch " + name); }
 		Frames(1);
 	}
@@ -197,6 +197,14 @@ public class GameHost
 			{
 				mOut.WriteLine("screen " + screen.name.Replace("(Clone)", ""));
 			}
+		}
+		// The ball, where it shows on the screen (a touch there picks it up).
+		Scene_Main match = UnityEngine.Object.FindObjectOfType(typeof(Scene_Main)) as Scene_Main;
+		GameObject ball = GameObject.FindGameObjectWithTag(Define.TAG_MY_PACK);
+		if (match != null && ball != null && ball.GetComponent<Renderer>().enabled)
+		{
+			Vector3 p = match.m3DCamera.WorldToScreenPoint(ball.transform.position);
+			mOut.WriteLine(string.Format(CultureInfo.InvariantCulture, "ball at {0:0},{1:0}", p.x, p.y));
 		}
 		foreach (GameObject go in Engine.LiveObjects)
 		{
@@ -246,7 +254,9 @@ public class GameHost
 		}
 		GUIText guiText = go.GetComponent<GUIText>();
 		if (guiText != null) { parts.Add("\"" + guiText.text.Replace("\n", " ") + "\""); }
-		if (parts.Count == 0 && sprite == null) { return null; }
+		// A piece of the 3D field that shows: its name only.
+		Renderer mesh = go.GetComponent<MeshRenderer>();
+		if (parts.Count == 0 && sprite == null) { return mesh != null && mesh.enabled && go.tag != Define.TAG_MY_PACK ? go.name : null; }
 		Vector3 p = go.transform.position;
 		parts.Add(string.Format(CultureInfo.InvariantCulture, "at {0:0},{1:0}", p.x, p.y));
 		return go.name + " " + string.Join(" ", parts);

@@ -13,7 +13,7 @@ static partial class Scenes
 		Engine.RegisterScene("Scene_Main", BuildPersistent);
 		Engine.RegisterPrefab("Scene_Title", BuildTitle);
 		Engine.RegisterPrefab("Scene_StageSelect", () => Build.Obj("Scene_StageSelect"));
-		Engine.RegisterPrefab("Scene_Main", () => Build.Obj("Scene_Main"));
+		RegisterMatch();
 		Engine.RegisterPrefab("Scene_Ranking", () => Build.Obj("Scene_Ranking"));
 		// The files hold no class for the puck-select screen: it stays a blank placeholder.
 		Engine.RegisterPrefab("Scene_PuckSelect", () => Build.Obj("Scene_PuckSelect"));

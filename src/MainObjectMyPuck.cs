@@ -1770,6 +1770,7 @@ public class MainObjectMyPuck : StateBaseClass
 			case 5:
 				mNeonController.NeonBase[1].NeonStart(Neon.pattern.runner);
 				mBaseCount.ONEBASEFLG = false;
+				mBaseCount.TWOBASEFLG = true;
 				break;
 			case 6:
 				break;

@@ -62,6 +62,44 @@ public class Play
 		return Show().FirstOrDefault(l => l.StartsWith(name + " "));
 	}
 
+	/// <summary>
+	/// From the title to the match of one inning: 1P batting "first" or "last", or "2P", on the
+	/// "Blue", "Green" or "Black" field.
+	/// </summary>
+	public static Play Match(string mode, string field = "Green", int seed = 1)
+	{
+		Play p = New(SystemLanguage.Japanese, seed);
+		PlayerPrefs.SetInt("ONE_HELP", 1);
+		p.Do("wait 0.5");
+		if (mode == "2P")
+		{
+			string button = field == "Blue" ? "ClickBBField" : field == "Green" ? "ClickBPField" : "ClickBLField";
+			p.Do("tap ClickStart2PButton", "tap " + button, "tap Click1Inning");
+		}
+		else { p.Do("tap ClickStartButton", "tap Click" + field, "tap Click1", mode == "first" ? "tap ClickFirst" : "tap ClickLast", "tap ClickOk"); }
+		p.Started = p.Do("wait 1.1");
+		return p;
+	}
+
+	public static MainObjectMyPuck Ball { get { return Find<MainObjectMyPuck>(); } }
+
+	/// <summary>Waits (at most S seconds) until the active object NAME shows; what the waiting printed.</summary>
+	public string Until(string name, float seconds = 10f)
+	{
+		string said = "";
+		for (float t = 0f; t < seconds && Line(name) == null; t += 0.1f) { said += Do("wait 0.1"); }
+		Assert.NotNull(Line(name));
+		return said;
+	}
+
+	/// <summary>The player's pitch: a touch dx beside the ball, dragged down by length, released.</summary>
+	public string Pitch(float dx = 0f, float length = 250f)
+	{
+		string[] at = Line("ball").Substring(8).Split(',');
+		float x = float.Parse(at[0]) + dx, y = float.Parse(at[1]) - 40f;
+		return Do("touch " + x + " " + y, "drag " + x + " " + (y - length / 2), "drag " + x + " " + (y - length), "release");
+	}
+
 	public static T Find<T>() where T : UnityEngine.Object
 	{
 		return (T)UnityEngine.Object.FindObjectOfType(typeof(T));

@@ -433,9 +433,11 @@ namespace UnityEngine
 
 		// ------------------------------------------------------------------ contacts from the host
 
-		static bool Touching(Collider a, Collider b)
+		/// <summary>Both colliders are on, their objects active, and their layers meet.</summary>
+		public static bool Touching(Collider a, Collider b)
 		{
-			return a != null && b != null && a.enabled && b.enabled && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy;
+			return a != null && b != null && a.enabled && b.enabled && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy
+				&& !Physics.GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer);
 		}
 
 		static void Contact(Collider a, Collider b, string message, object toA, object toB)
@@ -447,7 +449,7 @@ namespace UnityEngine
 		/// <summary>a enters b's trigger: both get OnTriggerEnter, then OnTriggerStay each fixed step until the exit.</summary>
 		public static bool TriggerEnter(Collider a, Collider b)
 		{
-			if (!Touching(a, b)) { return false; }
+			if (!Touching(a, b) || !(a.isTrigger || b.isTrigger)) { return false; }
 			sTriggers.Add(new KeyValuePair<Collider, Collider>(a, b));
 			Contact(a, b, "OnTriggerEnter", b, a);
 			return true;
@@ -463,7 +465,7 @@ namespace UnityEngine
 		/// <summary>a and b collide at point: both get OnCollisionEnter (or Exit) with the other as the collision.</summary>
 		public static bool Collide(Collider a, Collider b, Vector3 point, bool exit)
 		{
-			if (!Touching(a, b)) { return false; }
+			if (!Touching(a, b) || (!exit && (a.isTrigger || b.isTrigger))) { return false; }
 			ContactPoint[] contacts = { new ContactPoint { point = point } };
 			string message = exit ? "OnCollisionExit" : "OnCollisionEnter";
 			Contact(a, b, message, new Collision { gameObject = b.gameObject, contacts = contacts }, new Collision { gameObject = a.gameObject, contacts = contacts });

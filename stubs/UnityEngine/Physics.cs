@@ -27,6 +27,7 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public Vector3 centerOfMass;
 		public float mass = 1f;
+		public float drag;
 		public float maxAngularVelocity = 7f;
 		public bool isKinematic;
 		public RigidbodyConstraints constraints;
@@ -60,6 +61,9 @@ namespace UnityEngine
 			angularVelocity = Vector3.zero;
 		}
 
+		/// <summary>A body turned in the physics step (from the rotation given): the host's contacts listen.</summary>
+		public static event Action<Rigidbody, Quaternion> Turned;
+
 		internal static void StepAll(List<GameObject> objects, float dt)
 		{
 			foreach (GameObject go in objects.ToArray())
@@ -67,12 +71,32 @@ namespace UnityEngine
 				if (go.mDestroyed || !go.activeInHierarchy) { continue; }
 				Rigidbody body = go.GetComponent<Rigidbody>();
 				if (body == null || body.isKinematic) { continue; }
+				body.velocity = body.velocity * Math.Max(0f, 1f - body.drag * dt);
 				go.transform.position = go.transform.position + body.velocity * dt;
 				if ((body.constraints & RigidbodyConstraints.FreezeRotation) != RigidbodyConstraints.FreezeRotation && body.angularVelocity.magnitude > 0f)
 				{
-					go.transform.rotation = Quaternion.AngleAxis(body.angularVelocity.magnitude * dt * Mathf.Rad2Deg, body.angularVelocity) * go.transform.rotation;
+					Quaternion before = go.transform.rotation;
+					go.transform.rotation = Quaternion.AngleAxis(body.angularVelocity.magnitude * dt * Mathf.Rad2Deg, body.angularVelocity) * before;
+					Turned?.Invoke(body, before);
 				}
 			}
+		}
+	}
+
+	/// <summary>The layer collision matrix: which layers never touch.</summary>
+	public static class Physics
+	{
+		static readonly HashSet<int> sIgnored = new HashSet<int>();
+
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			int key = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
+			if (ignore) { sIgnored.Add(key); } else { sIgnored.Remove(key); }
+		}
+
+		public static bool GetIgnoreLayerCollision(int layer1, int layer2)
+		{
+			return sIgnored.Contains(Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2));
 		}
 	}
 
