@@ -44,6 +44,11 @@ public class MatchTests
 		float sideways = ball.rigid.velocity.x;
 		p.Do("wait 0.5");
 		Assert.True(ball.rigid.velocity.x > sideways + 1f);
+
+		p = Play.Match("2P");
+		p.Until("PitcherButton");
+		Assert.Contains("[sound] BB_PITCH", p.Pitch());
+		Assert.True(Play.Ball.rigid.velocity.z < 0f);
 	}
 
 	[Fact]
