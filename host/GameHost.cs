@@ -126,7 +126,13 @@ public class GameHost
 
 	static GameObject FindActive(string name, Func<GameObject, bool> wanted)
 	{
-		return Engine.LiveObjects.FirstOrDefault(go => go.name == name && go.activeInHierarchy && wanted(go));
+		return Engine.LiveObjects.FirstOrDefault(go => Named(go, name) && go.activeInHierarchy && wanted(go));
+	}
+
+	// A copy made by Instantiate carries "(Clone)" after the name.
+	static bool Named(GameObject go, string name)
+	{
+		return go.name == name || go.name == name + "(Clone)";
 	}
 
 	void Tap(string name)
@@ -137,7 +143,12 @@ public class GameHost
 			mOut.WriteLine("? no button " + name + " on the screen");
 			return;
 		}
+		// The finger goes down on the button and lifts; tk2d sends the message as it lifts.
+		Vector2 at = button.transform.position;
+		Engine.SetTouch(0, TouchPhase.Began, at);
+		Frames(1);
 		button.GetComponent<tk2dButton>().Tap();
+		Engine.SetTouch(0, TouchPhase.Ended, at);
 		Frames(1);
 	}
 
@@ -171,7 +182,7 @@ public class GameHost
 		}
 		Collider ball = ballObj.GetComponent<Collider>();
 		Vector3 at = ballObj.transform.position;
-		Collider[] others = Engine.LiveObjects.Where(go => go.name == name && go.activeInHierarchy && go.GetComponent<Collider>() != null)
+		Collider[] others = Engine.LiveObjects.Where(go => Named(go, name) && go.activeInHierarchy && go.GetComponent<Collider>() != null)
 			.Select(go => go.GetComponent<Collider>()).ToArray();
 		Collider other = others.FirstOrDefault(c => Engine.Touching(ball, c) && (kind == "collide") != (ball.isTrigger || c.isTrigger)) ?? others.FirstOrDefault();
 		bool touched = other != null;

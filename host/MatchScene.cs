@@ -371,6 +371,7 @@ static partial class Scenes
 		ResultClearManager clear = Build.Obj("ResultClear", result, active: false).Add<ResultClearManager>();
 		clear.mClearBack = Build.Sprite("ClearBack", clear.gameObject);
 		clear.mClearText = Build.Sprite("ClearText", clear.gameObject, 0f, 200f, "Win");
+		clear.mClearText.transform.localScale = Vector3.zero;
 		clear.mClearTextApperEffect = Particles("ClearTextApperEffect", clear.gameObject);
 		clear.mClearTextEffect = Particles("ClearTextEffect", clear.gameObject);
 		clear.mRankSprite = new tk2dSprite[0];
@@ -383,6 +384,16 @@ static partial class Scenes
 		failed.mMoveAnchor = Build.Obj("FailedMoveAnchor", failed.gameObject, 0f, 700f).transform;
 		Build.Button("ClickSteseleButton", failed.gameObject, failed.gameObject, -150f, -300f);
 		Build.Button("ClickRetryButton", failed.gameObject, failed.gameObject, 150f, -300f);
+		// The endless mode's clear screen: nothing in the match leads to it.
+		ResultEndlessClearManager endless = Build.Obj("ResultEndlessClear", result, active: false).Add<ResultEndlessClearManager>();
+		endless.mClearBack = Build.Sprite("EndlessClearBack", endless.gameObject);
+		endless.mClearText = Build.Sprite("EndlessClearText", endless.gameObject, 0f, 200f);
+		endless.mClearTextApperEffect = Particles("ClearTextApperEffect", endless.gameObject);
+		endless.mClearTextEffect = Particles("ClearTextEffect", endless.gameObject);
+		endless.mStageNum = new[] { Number("EndlessStageNum", endless.gameObject, 0f, 0f) };
+		endless.mStageNum[0].SetNumber("1");
+		Build.Button("ClickTitleButton", endless.gameObject, endless.gameObject, -150f, -300f);
+		Build.Button("ClickNextButton", endless.gameObject, endless.gameObject, 150f, -300f);
 
 		GameObject inningObj = Build.Obj("InningManager", screen, 375f, 1000f);
 		InningManager innings = inningObj.Add<InningManager>();

@@ -12,9 +12,8 @@ static partial class Scenes
 		Engine.RegisterScene("Scene_Loading", () => Build.Obj("Scene_Loading").Add<Scene_Loading>());
 		Engine.RegisterScene("Scene_Main", BuildPersistent);
 		Engine.RegisterPrefab("Scene_Title", BuildTitle);
-		Engine.RegisterPrefab("Scene_StageSelect", () => Build.Obj("Scene_StageSelect"));
+		RegisterSelect();
 		RegisterMatch();
-		Engine.RegisterPrefab("Scene_Ranking", () => Build.Obj("Scene_Ranking"));
 		// The files hold no class for the puck-select screen: it stays a blank placeholder.
 		Engine.RegisterPrefab("Scene_PuckSelect", () => Build.Obj("Scene_PuckSelect"));
 	}

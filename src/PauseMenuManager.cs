@@ -492,7 +492,7 @@ public class PauseMenuManager : StateBaseClass
 			//サウンド再生
 			//ON
 			mSoundButton.TextureName = "VolumeON";
-			SingletonCustom<AudioManager>.Instance.BgmPlay(AudioManager.BGM_INDEX.BB_MAIN);
+			SingletonCustom<AudioManager>.Instance.BgmPlay(AudioManager.BGM_INDEX.BB_MAIN, true);
 		}
 		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BB_BUTTON0);		// ボタン音
 	}
