@@ -37,9 +37,4 @@ static class Build
 		button.messageName = message;
 		return go.Add<tk2dButtonController>();
 	}
-
-	public static T[] Array<T>(params T[] items)
-	{
-		return items;
-	}
 }
