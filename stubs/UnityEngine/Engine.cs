@@ -75,7 +75,6 @@ namespace UnityEngine
 			GameObject root;
 			try { root = build(); }
 			finally { sBuilding--; }
-			foreach (GameObject go in sPending) { go.mAsset = true; }
 			sPending.Clear();
 			return root;
 		}

@@ -61,7 +61,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool mActiveSelf = true;
 		[NonSerialized] internal bool mLive;
 		[NonSerialized] internal bool mPersistent;
-		[NonSerialized] internal bool mAsset;
 		[NonSerialized] Transform mTransform;
 
 		public string tag = "Untagged";
