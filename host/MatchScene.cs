@@ -503,30 +503,31 @@ static partial class Scenes
 
 	static PauseMenuManager BuildPause(GameObject root, GameObject screen, MainObjectMyPuck puck)
 	{
-		GameObject menuObj = Build.Obj("PauseMenu", screen, 375f, 667f, active: false);
+		// Above the batter's half of the screen, so that a tap on the menu swings no bat.
+		GameObject menuObj = Build.Obj("PauseMenu", screen, 375f, 800f, active: false);
 		PauseMenuManager menu = menuObj.Add<PauseMenuManager>();
 		menu.puck = puck;
-		Build.Button("ClickResumeButton", menuObj, menuObj, 0f, 300f);
-		Build.Button("ClickRetryButton", menuObj, menuObj, 0f, 200f);
-		Build.Button("ClickSteseleButton", menuObj, menuObj, 0f, 100f);
-		Build.Button("ClickTitleButton", menuObj, menuObj, 0f, 0f);
-		Build.Button("ClickHelpButton", menuObj, menuObj, -200f, -150f);
-		menu.mSoundButton = Build.Button("ClickSoundButton", menuObj, menuObj, 0f, -150f, "VolumeON");
-		GameObject hand = Build.Button("ClickHandButton", menuObj, menuObj, 200f, -150f).gameObject;
+		Build.Button("ClickResumeButton", menuObj, menuObj, 0f, 350f);
+		Build.Button("ClickRetryButton", menuObj, menuObj, 0f, 270f);
+		Build.Button("ClickSteseleButton", menuObj, menuObj, 0f, 190f);
+		Build.Button("ClickTitleButton", menuObj, menuObj, 0f, 110f);
+		Build.Button("ClickHelpButton", menuObj, menuObj, -200f, 0f);
+		menu.mSoundButton = Build.Button("ClickSoundButton", menuObj, menuObj, 0f, 0f, "VolumeON");
+		GameObject hand = Build.Button("ClickHandButton", menuObj, menuObj, 200f, 0f).gameObject;
 		menu.katate = Build.Sprite("katate", hand);
 		menu.ryoute = Build.Sprite("ryoute", hand, active: false);
-		GameObject voice = Build.Button("ClickVoiceButton", menuObj, menuObj, 200f, -250f).gameObject;
+		GameObject voice = Build.Button("ClickVoiceButton", menuObj, menuObj, 200f, -100f).gameObject;
 		menu.VoiceOn = Build.Sprite("VoiceOn", voice);
 		menu.VoiceOff = Build.Sprite("VoiceOff", voice, active: false);
 		menu.DasekiLeft = Build.Sprite("DasekiLeft", menuObj, active: false);
 		menu.DasekiRight = Build.Sprite("DasekiRight", menuObj, active: false);
-		menu.InningSet = Build.Obj("PauseInningSet", menuObj, 0f, 400f);
+		menu.InningSet = Build.Obj("PauseInningSet", menuObj, 0f, 450f);
 		menu.Inning1 = Board("PauseInning1", menu.InningSet, 1, out menu.PlayerScore1, out menu.EnemyScore1);
 		menu.Inning3 = Board("PauseInning3", menu.InningSet, 3, out menu.PlayerScore3, out menu.EnemyScore3);
 		menu.Inning5 = Board("PauseInning5", menu.InningSet, 5, out menu.PlayerScore5, out menu.EnemyScore5);
-		menu.Neon1 = Build.Sprite("PauseBase1", menuObj, 100f, 500f, active: false);
-		menu.Neon2 = Build.Sprite("PauseBase2", menuObj, 60f, 540f, active: false);
-		menu.Neon3 = Build.Sprite("PauseBase3", menuObj, 20f, 500f, active: false);
+		menu.Neon1 = Build.Sprite("PauseBase1", menuObj, -150f, 300f, active: false);
+		menu.Neon2 = Build.Sprite("PauseBase2", menuObj, -190f, 340f, active: false);
+		menu.Neon3 = Build.Sprite("PauseBase3", menuObj, -230f, 300f, active: false);
 		return menu;
 	}
 }
