@@ -17,13 +17,11 @@ public class TouchManager : SingletonCustom<TouchManager>
 	private const int FINGER_NUM = 5;
 
 	private int mFrame = -1;
-	private bool[] mDownFlg = new bool[FINGER_NUM];
-	private bool[] mMoveFlg = new bool[FINGER_NUM];
-	private bool[] mUpFlg = new bool[FINGER_NUM];
+	// [TOUCH_TYPE, 指]：このフレームで押された／動いた／離された
+	private bool[,] mTouchFlg = new bool[3, FINGER_NUM];
+	// [TOUCH_TYPE, 指]：押した位置／今の位置／離した位置
+	private Vector3[,] mTouchPnt = new Vector3[3, FINGER_NUM];
 	private bool[] mHoldFlg = new bool[FINGER_NUM];
-	private Vector3[] mDownPnt = new Vector3[FINGER_NUM];
-	private Vector3[] mMovePnt = new Vector3[FINGER_NUM];
-	private Vector3[] mUpPnt = new Vector3[FINGER_NUM];
 
 	private void Refresh()
 	{
@@ -33,10 +31,8 @@ public class TouchManager : SingletonCustom<TouchManager>
 		}
 		mFrame = Time.frameCount;
 
-		for (int i = 0; i < FINGER_NUM; ++i)
-		{
-			mDownFlg[i] = mMoveFlg[i] = mUpFlg[i] = mHoldFlg[i] = false;
-		}
+		System.Array.Clear(mTouchFlg, 0, mTouchFlg.Length);
+		System.Array.Clear(mHoldFlg, 0, mHoldFlg.Length);
 
 		for (int i = 0; i < Input.touchCount; ++i)
 		{
@@ -49,24 +45,24 @@ public class TouchManager : SingletonCustom<TouchManager>
 
 			Vector3 pnt = SingletonCustom<GlobalCameraManager>.Instance.GetMainCamera().GetComponent<Camera>().ScreenToWorldPoint(touch.position);
 			pnt.z = 0.0f;
+			mTouchPnt[(int)TOUCH_TYPE.MOVE, finger] = pnt;
 
 			switch (touch.phase)
 			{
 				case TouchPhase.Began:
-					mDownFlg[finger] = mHoldFlg[finger] = true;
-					mDownPnt[finger] = mMovePnt[finger] = pnt;
+					mTouchFlg[(int)TOUCH_TYPE.DOWN, finger] = mHoldFlg[finger] = true;
+					mTouchPnt[(int)TOUCH_TYPE.DOWN, finger] = pnt;
 					break;
 				case TouchPhase.Moved:
-					mMoveFlg[finger] = mHoldFlg[finger] = true;
-					mMovePnt[finger] = pnt;
+					mTouchFlg[(int)TOUCH_TYPE.MOVE, finger] = mHoldFlg[finger] = true;
 					break;
 				case TouchPhase.Stationary:
 					mHoldFlg[finger] = true;
 					break;
 				default:
 					// 離した
-					mUpFlg[finger] = true;
-					mUpPnt[finger] = mMovePnt[finger] = pnt;
+					mTouchFlg[(int)TOUCH_TYPE.UP, finger] = true;
+					mTouchPnt[(int)TOUCH_TYPE.UP, finger] = pnt;
 					break;
 			}
 		}
@@ -76,15 +72,7 @@ public class TouchManager : SingletonCustom<TouchManager>
 	public bool CheckTouchFlg(TOUCH_TYPE _type, int _finger)
 	{
 		Refresh();
-		switch (_type)
-		{
-			case TOUCH_TYPE.DOWN:
-				return mDownFlg[_finger];
-			case TOUCH_TYPE.MOVE:
-				return mMoveFlg[_finger];
-			default:
-				return mUpFlg[_finger];
-		}
+		return mTouchFlg[(int)_type, _finger];
 	}
 
 	public bool CheckTouchDown(int _finger)
@@ -103,15 +91,7 @@ public class TouchManager : SingletonCustom<TouchManager>
 	public Vector3 GetTouchPnt(TOUCH_TYPE _type, int _finger)
 	{
 		Refresh();
-		switch (_type)
-		{
-			case TOUCH_TYPE.DOWN:
-				return mDownPnt[_finger];
-			case TOUCH_TYPE.MOVE:
-				return mMovePnt[_finger];
-			default:
-				return mUpPnt[_finger];
-		}
+		return mTouchPnt[(int)_type, _finger];
 	}
 
 	// 押した位置からの移動量
