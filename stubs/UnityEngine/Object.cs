@@ -233,7 +233,6 @@ namespace UnityEngine
 			}
 
 			Transform t = copy.transform;
-			t.localScale = source.transform.localScale;
 			t.position = position ?? source.transform.position;
 			t.rotation = rotation ?? source.transform.rotation;
 			if (parent != null) { t.SetParent(parent, true); }
@@ -320,21 +319,10 @@ namespace UnityEngine
 				return copy;
 			}
 			if (type.IsValueType) { return value; }
-			object result = value == null ? Activator.CreateInstance(type, true) : RuntimeHelpersCopy(value);
-			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
-			{
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (IsSerialized(f)) { f.SetValue(result, CopyValue(f.GetValue(value ?? result), f.FieldType, map)); }
-				}
-			}
+			// A serializable class: a new one with the serialized fields (a null one comes out new).
+			object result = Activator.CreateInstance(type, true);
+			if (value != null) { CopyFields(value, result, map); }
 			return result;
-		}
-
-		static object RuntimeHelpersCopy(object value)
-		{
-			MethodInfo clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-			return clone.Invoke(value, null);
 		}
 	}
 }
