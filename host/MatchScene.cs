@@ -20,21 +20,25 @@ static partial class Scenes
 		Engine.RegisterPrefab("Scene_Main", BuildMatch);
 	}
 
-	static T Trigger<T>(string name, GameObject parent, Vector3 at, string tag = "Untagged", bool active = true) where T : Collider
+	// A field piece at a place on the field (in 3D), with its tag.
+	static GameObject Placed(string name, GameObject parent, Vector3 at, string tag, bool active = true)
 	{
-		GameObject go = Build.Obj(name, parent, at.x, at.y, active);
+		GameObject go = Build.Obj(name, parent, active: active);
 		go.transform.localPosition = at;
 		go.tag = tag;
-		T collider = go.Add<T>();
+		return go;
+	}
+
+	static T Trigger<T>(string name, GameObject parent, Vector3 at, string tag = "Untagged", bool active = true) where T : Collider
+	{
+		T collider = Placed(name, parent, at, tag, active).Add<T>();
 		collider.isTrigger = true;
 		return collider;
 	}
 
 	static GameObject Solid(string name, GameObject parent, Vector3 at, string tag = "Untagged")
 	{
-		GameObject go = Build.Obj(name, parent);
-		go.transform.localPosition = at;
-		go.tag = tag;
+		GameObject go = Placed(name, parent, at, tag);
 		go.Add<SphereCollider>();
 		go.Add<MeshRenderer>();
 		return go;
@@ -68,19 +72,18 @@ static partial class Scenes
 		return numbers;
 	}
 
-	static GameObject[] Lamps(string name, GameObject parent, int count, float y, bool active = false)
+	// Lamps that start off.
+	static GameObject[] Lamps(string name, GameObject parent, int count, float y)
 	{
 		GameObject[] lamps = new GameObject[count];
-		for (int i = 0; i < count; i++) { lamps[i] = Build.Sprite(name + (i + 1), parent, 40f * i, y, name, active); }
+		for (int i = 0; i < count; i++) { lamps[i] = Build.Sprite(name + (i + 1), parent, 40f * i, y, name, false); }
 		return lamps;
 	}
 
 	// A piece that turns on its pivot, with its arm along local +z and a trigger at each angle.
 	static GameObject Pivot(string name, GameObject parent, Vector3 at, string tag, int layer, float mass)
 	{
-		GameObject go = Build.Obj(name, parent);
-		go.transform.localPosition = at;
-		go.tag = tag;
+		GameObject go = Placed(name, parent, at, tag);
 		go.layer = layer;
 		go.Add<BoxCollider>();
 		go.Add<MeshRenderer>();
@@ -124,8 +127,7 @@ static partial class Scenes
 		MainPitcherManager pitcher = pitcherObj.Add<MainPitcherManager>();
 		pitcher.mPitchCurve = pitcherObj.Add<PitchCurve>();
 		pitcher.m3DCamera = main.m3DCamera;
-		GameObject mound = Build.Obj("Mound", pitcherObj);
-		mound.transform.localPosition = new Vector3(0f, 0f, -48.5f);
+		GameObject mound = Placed("Mound", pitcherObj, new Vector3(0f, 0f, -48.5f), "Untagged");
 		pitcher.PitcherModel = Build.Obj("PitcherModel", mound);
 		pitcher.ShotEffect = Effect("ShotEffect");
 		pitcher.ShotEffectAnchor = Build.Obj("ShotEffectAnchor", pitcherObj);
@@ -141,9 +143,7 @@ static partial class Scenes
 		pitcher.mEffectController = effects;
 
 		// The ball
-		GameObject ballObj = Build.Obj("MyPuck", pitcherObj);
-		ballObj.transform.localPosition = new Vector3(0f, 0.5f, -40f);
-		ballObj.tag = Define.TAG_MY_PACK;
+		GameObject ballObj = Placed("MyPuck", pitcherObj, new Vector3(0f, 0.5f, -40f), Define.TAG_MY_PACK);
 		ballObj.layer = Define.LAYER_MY_PACK;
 		MainObjectMyPuck puck = ballObj.Add<MainObjectMyPuck>();
 		puck.rigid = ballObj.Add<Rigidbody>();
@@ -204,8 +204,7 @@ static partial class Scenes
 		List<MainObjectBigBreak> crystals = new List<MainObjectBigBreak>();
 		foreach (float x in new[] { -6f, 6f })
 		{
-			GameObject crystalObj = Build.Obj("Crystal", field);
-			crystalObj.transform.localPosition = new Vector3(x, 0.5f, -15f);
+			GameObject crystalObj = Placed("Crystal", field, new Vector3(x, 0.5f, -15f), "Untagged");
 			MainObjectBigBreak crystal = crystalObj.Add<MainObjectBigBreak>();
 			crystal.mCollider = crystalObj.Add<MeshCollider>();
 			crystal.mObject = new[] { Build.Sprite("CrystalWhole", crystalObj), Build.Sprite("CrystalCracked", crystalObj, active: false) };
@@ -219,8 +218,7 @@ static partial class Scenes
 		Solid("GuardCrystal", field, new Vector3(0f, 0.5f, -12f)).Add<GuardCrystal>();
 
 		// The holes: fixed ones, and the change holes that turn every 2 s.
-		GameObject holesObj = Build.Obj("ChangeHole", field);
-		holesObj.transform.localPosition = new Vector3(0f, 0.5f, -25f);
+		GameObject holesObj = Placed("ChangeHole", field, new Vector3(0f, 0.5f, -25f), "Untagged");
 		holesObj.Add<BoxCollider>().isTrigger = true;
 		ChangeHole holes = holesObj.Add<ChangeHole>();
 		holes.mPitcherManager = pitcher;
@@ -256,8 +254,7 @@ static partial class Scenes
 		batters.mBatterAI = ai;
 		Trigger<BoxCollider>("BatterReactionZone", battersObj, new Vector3(0f, 0.5f, -50f)).gameObject.Add<BatterReactionZone>().mBatterManager = batters;
 
-		GameObject flippersObj = Build.Obj("FlipperManager", root);
-		flippersObj.transform.localPosition = new Vector3(0f, 0.5f, -50f);
+		GameObject flippersObj = Placed("FlipperManager", root, new Vector3(0f, 0.5f, -50f), "Untagged");
 		BoxCollider flipperZone = flippersObj.Add<BoxCollider>();
 		flipperZone.isTrigger = true;
 		FlipperManager flippers = flippersObj.Add<FlipperManager>();
@@ -437,8 +434,7 @@ static partial class Scenes
 
 	static BatterBox Box(string name, GameObject parent, BatterManager batters, float x, int power)
 	{
-		GameObject boxObj = Build.Obj(name, parent);
-		boxObj.transform.localPosition = new Vector3(x, 0.5f, -57f);
+		GameObject boxObj = Placed(name, parent, new Vector3(x, 0.5f, -57f), "Untagged");
 		BatterBox box = boxObj.Add<BatterBox>();
 		Vector3 pivot = boxObj.transform.localPosition;
 		float side = power > 0 ? 1f : -1f;
