@@ -90,9 +90,7 @@ public class MatchTests
 	// 1P batting: the computer's next pitch, then the contacts.
 	static string Pitched(Play p, params string[] contacts)
 	{
-		string said = "";
-		for (int i = 0; i < 400 && !said.Contains("BB_PITCH"); i++) { said += p.Do("wait 0.05"); }
-		Assert.Contains("BB_PITCH", said);
+		p.NextPitch();
 		return p.Do(contacts);
 	}
 

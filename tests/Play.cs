@@ -92,6 +92,15 @@ public class Play
 		return said;
 	}
 
+	/// <summary>Waits (at most 20 s) for the computer's next pitch; what the waiting printed.</summary>
+	public string NextPitch()
+	{
+		string said = "";
+		for (int i = 0; i < 400 && !said.Contains("BB_PITCH"); i++) { said += Do("wait 0.05"); }
+		Assert.Contains("BB_PITCH", said);
+		return said;
+	}
+
 	/// <summary>The player's pitch: a touch dx beside the ball, dragged down by length, released.</summary>
 	public string Pitch(float dx = 0f, float length = 250f)
 	{

@@ -9,8 +9,7 @@ public class RuleTests
 	static Play Bases(int bases, params string[] contacts)
 	{
 		Play p = Play.Match("first");
-		string said = "";
-		for (int i = 0; i < 200 && !said.Contains("BB_PITCH"); i++) { said += p.Do("wait 0.05"); }
+		p.NextPitch();
 		p.Do(contacts);
 		MainObjectMyPuck ball = Play.Ball;
 		ball.mBaseCount.ONEBASEFLG = (bases & 1) != 0;
