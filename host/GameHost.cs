@@ -184,16 +184,20 @@ public class GameHost
 		Vector3 at = ballObj.transform.position;
 		Collider[] others = Engine.LiveObjects.Where(go => Named(go, name) && go.activeInHierarchy && go.GetComponent<Collider>() != null)
 			.Select(go => go.GetComponent<Collider>()).ToArray();
-		Collider other = others.FirstOrDefault(c => Engine.Touching(ball, c) && (kind == "collide") != (ball.isTrigger || c.isTrigger)) ?? others.FirstOrDefault();
-		bool touched = other != null;
-		if (touched && kind == "enter") { touched = Engine.TriggerEnter(ball, other); }
-		else if (touched && kind == "exit") { touched = Engine.TriggerExit(ball, other); }
-		else if (touched && Engine.Collide(ball, other, at, false))
+		// The engine says whether the contact can be (colliders on, layers meeting, trigger or not).
+		bool touched = false;
+		foreach (Collider other in others)
 		{
-			Frames(1);
-			Engine.Collide(ball, other, at, true);
+			if (kind == "enter") { touched = Engine.TriggerEnter(ball, other); }
+			else if (kind == "exit") { touched = Engine.TriggerExit(ball, other); }
+			else if (Engine.Collide(ball, other, at, false))
+			{
+				touched = true;
+				Frames(1);
+				Engine.Collide(ball, other, at, true);
+			}
+			if (touched) { break; }
 		}
-		else { touched = false; }
 		if (!touched) { mOut.WriteLine("? the ball does not touch " + name); }
 		Frames(1);
 	}

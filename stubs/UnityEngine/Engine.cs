@@ -433,7 +433,7 @@ namespace UnityEngine
 		// ------------------------------------------------------------------ contacts from the host
 
 		/// <summary>Both colliders are on, their objects active, and their layers meet.</summary>
-		public static bool Touching(Collider a, Collider b)
+		static bool Touching(Collider a, Collider b)
 		{
 			return a != null && b != null && a.enabled && b.enabled && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy
 				&& !Physics.GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer);
