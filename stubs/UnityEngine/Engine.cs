@@ -71,11 +71,13 @@ namespace UnityEngine
 		/// <summary>Builds objects that stay out of the scene, as a prefab does: no messages, no updates.</summary>
 		public static GameObject BuildAsset(Func<GameObject> build)
 		{
+			int before = sPending.Count;
 			sBuilding++;
 			GameObject root;
 			try { root = build(); }
 			finally { sBuilding--; }
-			sPending.Clear();
+			// Only the prefab's own objects leave the list: a scene being built keeps its own.
+			sPending.RemoveRange(before, sPending.Count - before);
 			return root;
 		}
 
