@@ -1821,8 +1821,9 @@ public class MainObjectMyPuck : StateBaseClass
 		{
 			Scene_Main.nowAttackPlayer = false;
 			Scene_Main.CameraChangeFlg = true;
-			// After the first player's half, the game ends if the second player already leads.
-			if (Player1Score < Player2Score)
+			// After the first player's half of the last inning, the game ends if the second player
+			// already leads.
+			if (PlayerPrefs.GetInt("InningNum") <= NowInningNum && Player1Score < Player2Score)
 			{
 				mIntervalTime = 6f;
 				SetState(new StateMethod(InningManager.Result.Result), new StateMethod(InningManager.Result.ResultEnd), false);

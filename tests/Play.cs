@@ -24,17 +24,17 @@ public class Play
 	}
 
 	/// <summary>A first start ever: no saved settings.</summary>
-	public static Play New(SystemLanguage language = SystemLanguage.Japanese, int seed = 1)
+	public static Play New(SystemLanguage language = SystemLanguage.Japanese)
 	{
 		PlayerPrefs.Open(null);
-		UnityEngine.Random.InitState(seed);
+		UnityEngine.Random.InitState(1);
 		return new Play(language);
 	}
 
 	/// <summary>The program started again: the saved settings stay.</summary>
-	public static Play Restart(SystemLanguage language = SystemLanguage.Japanese)
+	public static Play Restart()
 	{
-		return new Play(language);
+		return new Play(SystemLanguage.Japanese);
 	}
 
 	public string Take()
@@ -63,12 +63,12 @@ public class Play
 	}
 
 	/// <summary>
-	/// From the title to the match of one inning: 1P batting "first" or "last", or "2P", on the
-	/// "Blue", "Green" or "Black" field.
+	/// From the title to the match: 1P batting "first" or "last" over 1, 3 or 5 innings, or "2P"
+	/// of one inning, on the "Blue", "Green" or "Black" field.
 	/// </summary>
-	public static Play Match(string mode, string field = "Green", int seed = 1)
+	public static Play Match(string mode, string field = "Green", int innings = 1)
 	{
-		Play p = New(SystemLanguage.Japanese, seed);
+		Play p = New();
 		PlayerPrefs.SetInt("ONE_HELP", 1);
 		p.Do("wait 0.5");
 		if (mode == "2P")
@@ -76,7 +76,7 @@ public class Play
 			string button = field == "Blue" ? "ClickBBField" : field == "Green" ? "ClickBPField" : "ClickBLField";
 			p.Do("tap ClickStart2PButton", "tap " + button, "tap Click1Inning");
 		}
-		else { p.Do("tap ClickStartButton", "tap Click" + field, "tap Click1", mode == "first" ? "tap ClickFirst" : "tap ClickLast", "tap ClickOk"); }
+		else { p.Do("tap ClickStartButton", "tap Click" + field, "tap Click" + innings, mode == "first" ? "tap ClickFirst" : "tap ClickLast", "tap ClickOk"); }
 		p.Started = p.Do("wait 1.1");
 		return p;
 	}

@@ -70,16 +70,30 @@ public class RuleTests
 		Assert.NotNull(p.Line("FailedText"));
 	}
 
-	[Fact]
-	public void TheFirstSideEndingTheLastInningBehindEndsTheGameWithoutTheOtherHalf()
+	// A 1P match of the given innings, the player batting first and behind by a run: three outs
+	// end the top of the 1st; what the next 14 s printed.
+	static string ThreeOutsBehind(int innings)
 	{
-		Play p = Bases(0, "enter StrikeZone", "enter Catch");
+		Play p = Play.Match("first", "Green", innings);
+		p.NextPitch();
+		p.Do("enter StrikeZone", "enter Catch");
 		MainObjectMyPuck ball = Play.Ball;
 		ball.Player2Score = 1;
 		ball.OutCountUP();
 		ball.OutCountUP();
 		ball.OutCountUP();
-		string said = p.Do("wait 9");
+		return p.Do("wait 14");
+	}
+
+	[Fact]
+	public void TheFirstSideEndingAnInningBehindEndsTheGameOnlyInTheLastInningWithoutTheOtherHalf()
+	{
+		string said = ThreeOutsBehind(3);
+		Assert.Contains("[sound] BB_CHANGE", said);
+		Assert.DoesNotContain("BB_RESULT", said);
+		Assert.False(Scene_Main.nowAttackPlayer);
+
+		said = ThreeOutsBehind(1);
 		Assert.Contains("[sound] BB_GAMESET", said);
 		Assert.Contains("[sound] BB_RESULT_LOSE", said);
 		Assert.True(Scene_Main.nowAttackPlayer);
