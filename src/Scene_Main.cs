@@ -296,12 +296,12 @@ public class Scene_Main : StateBaseClass
 		if (!mGameEndFlg)
 		{
 			// The back key opens the menu only when the result screen is not showing, and it
-			// pauses with GAME level rather than ALL.
+			// pauses the whole game as the menu button does.
 			if (Input.GetKeyDown(KeyCode.Escape) && !Result.activeSelf)
 			{
 			    mMenuObject.SetActive( true );
 				
-				StateBaseClass.SetPauseFlg( StateBaseClass.PAUSE_LEVEL.GAME );
+				StateBaseClass.SetPauseFlg( StateBaseClass.PAUSE_LEVEL.ALL );
 			}
 		}
 		if (CameraChangeFlg){

@@ -28,7 +28,7 @@ public class ScreenTests
 
 		p.Do("key Escape");
 		Assert.NotNull(p.Line("ClickResumeButton"));
-		Assert.True(Paused(StateBaseClass.PAUSE_LEVEL.GAME) && !Paused(StateBaseClass.PAUSE_LEVEL.ALL));
+		Assert.True(Paused(StateBaseClass.PAUSE_LEVEL.ALL));
 		p.Do("tap ClickResumeButton", "background");
 		Assert.NotNull(p.Line("ClickResumeButton"));
 		Assert.True(Paused(StateBaseClass.PAUSE_LEVEL.ALL));
