@@ -285,6 +285,8 @@ static partial class Scenes
 
 		GameObject upDownObj = Build.Obj("UpDownBar", field);
 		UpDownBar upDown = upDownObj.Add<UpDownBar>();
+		// The bars' contacts reach UpDownBar through this body, as in Unity.
+		upDownObj.Add<Rigidbody>().isKinematic = true;
 		upDown.RightParent = Build.Obj("UpDownRight", upDownObj);
 		upDown.LeftParent = Build.Obj("UpDownLeft", upDownObj);
 		upDown.mCollider = new[] { upDown.RightParent.Add<SphereCollider>(), upDown.LeftParent.Add<SphereCollider>() };

@@ -231,6 +231,9 @@ public class MatchTests
 		p.Do("collide ObjBumper", "wait 1");
 		Assert.True(upDown.LeftTouch || upDown.RightTouch);
 		Assert.True(Play.Find<HomeRunBar>().touchFlg);
+		Assert.Contains("[sound] BB_CRYSTAL_HIT", p.Do("collide UpDownLeft"));
+		Assert.DoesNotContain("BB_CRYSTAL_HIT", p.Do("collide UpDownRight"));
+		Assert.Contains("[sound] BB_CRYSTAL_HIT", p.Do("enter OutHole", "collide UpDownRight"));
 	}
 
 	[Fact]

@@ -443,8 +443,16 @@ namespace UnityEngine
 
 		static void Contact(Collider a, Collider b, string message, object toA, object toB)
 		{
-			Broadcast(a.gameObject, message, toA);
-			Broadcast(b.gameObject, message, toB);
+			Send(a, message, toA);
+			Send(b, message, toB);
+		}
+
+		/// <summary>To the collider's object and, as Unity does, to the object of the Rigidbody it is attached to on a parent.</summary>
+		static void Send(Collider collider, string message, object value)
+		{
+			Broadcast(collider.gameObject, message, value);
+			Rigidbody body = collider.GetComponentInParent<Rigidbody>();
+			if (body != null && body.gameObject != collider.gameObject) { Broadcast(body.gameObject, message, value); }
 		}
 
 		/// <summary>a enters b's trigger: both get OnTriggerEnter, then OnTriggerStay each fixed step until the exit.</summary>
