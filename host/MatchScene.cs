@@ -390,7 +390,6 @@ static partial class Scenes
 		endless.mClearTextApperEffect = Particles("ClearTextApperEffect", endless.gameObject);
 		endless.mClearTextEffect = Particles("ClearTextEffect", endless.gameObject);
 		endless.mStageNum = new[] { Number("EndlessStageNum", endless.gameObject, 0f, 0f) };
-		endless.mStageNum[0].SetNumber("1");
 		Build.Button("ClickTitleButton", endless.gameObject, endless.gameObject, -150f, -300f);
 		Build.Button("ClickNextButton", endless.gameObject, endless.gameObject, 150f, -300f);
 

@@ -123,8 +123,8 @@ public class ScreenTests
 		GameObject endless = Play.Find<Scene_Main>().Result;
 		endless.SetActive(true);
 		System.Linq.Enumerable.First(Engine.LiveObjects, go => go.name == "ResultEndlessClear").SetActive(true);
-		p.Do("wait 2");
-		Assert.StartsWith("EndlessStageNum number 1 ", p.Line("EndlessStageNum"));
+		p.Do("wait 2.5");
+		Assert.Equal(0.3f, Play.Find<ResultEndlessClearManager>().mStageNum[0].transform.localScale.x, 2);
 		p.Do("tap ClickTitleButton", "wait 1.1");
 		Assert.Contains("screen Scene_Title", p.Show());
 	}
