@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 計算用の共有ワークと距離計算。The scratch values are shared by every caller; mVector3Zero stays
-/// zero.
+/// Scratch values for calculations, and distances. The scratch values are shared by every
+/// caller; mVector3Zero stays zero.
 /// </summary>
 public class CalcManager
 {

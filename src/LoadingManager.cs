@@ -2,9 +2,9 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// 画面切り替えのフェード。GetFadeFlg is true from STATE_FADE until the fade-in ends. With a scene
-/// change, the end of the fade-out destroys the screen left, waits a frame for Destroy to take
-/// effect, loads the next screen, lifts the pause and fades in.
+/// The fade between screens. GetFadeFlg is true from STATE_FADE until the fade-in ends. With a
+/// scene change, the end of the fade-out destroys the screen left, waits a frame for Destroy to
+/// take effect, loads the next screen, lifts the pause and fades in.
 /// </summary>
 public class LoadingManager : MonoBehaviour
 {

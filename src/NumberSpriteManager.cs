@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// 数字をスプライトで表示する。One digit sprite per character, named after the font
+/// Shows a number with sprites. One digit sprite per character, named after the font
 /// ("number_blue_" + the character), in a row centred on this object.
 /// </summary>
 public class NumberSpriteManager : MonoBehaviour
@@ -14,7 +14,7 @@ public class NumberSpriteManager : MonoBehaviour
 		TYPE_YELLOW,
 
 		/// <summary>
-		/// 今のフォントのまま
+		/// Keeps the current font.
 		/// </summary>
 		MAX,
 	}

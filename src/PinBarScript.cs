@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// バーの状態。PinBarManager swings the bar with torque and shows TopStop while raising,
-/// UnderStop while lowering; the bar stops when it turns as far as the stop that is shown, and
-/// raises TopStopflg or UnderStopflg. It starts resting at UnderStop.
+/// The state of one flipper bat. PinBarManager swings the bar with torque and shows TopStop while
+/// raising, UnderStop while lowering; the bar stops when it turns as far as the stop that is shown,
+/// and raises TopStopflg or UnderStopflg. It starts resting at UnderStop.
 /// </summary>
 public class PinBarScript : MonoBehaviour
 {

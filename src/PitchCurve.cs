@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 変化球の設定。CurvePercent scales the sideways force of a player's curve each frame (0: no
-/// bend); CurveStart is cleared when the ball is reset.
+/// The settings of a curve. CurvePercent scales the sideways force of a player's curve each frame
+/// (0: no bend); CurveStart is cleared when the ball is reset.
 /// </summary>
 public class PitchCurve : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 /// <summary>
-/// パックの性能。There is one puck (the puck-select screen has no class), so -1, the current
-/// puck, is puck 0: mSpeed caps the drag of a pitch, mPower is its mass, and it has no special
-/// ability.
+/// The pucks' performance. There is one puck (the puck-select screen has no class), so -1, the
+/// current puck, is puck 0: mSpeed caps the drag of a pitch, mPower is its mass, and it has no
+/// special ability.
 /// </summary>
 public class PuckStatusManager
 {

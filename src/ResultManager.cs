@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// 試合結果。Result shows the end of the match once: the result object, the winning or losing
-/// music by the final score, and the clear screen for a win or the failed screen otherwise.
+/// The result of the match. Result shows the end of the match once: the result object, the winning
+/// or losing music by the final score, and the clear screen for a win or the failed screen
+/// otherwise.
 /// </summary>
 public class ResultManager : MonoBehaviour
 {

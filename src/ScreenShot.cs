@@ -2,19 +2,13 @@ using UnityEngine;
 using System.IO;
 
 /// <summary>
-/// 画面をキャプチャして保存する。Shot reads the screen into the texture and writes it as an image
-/// file under Application.persistentDataPath; it returns the file's path.
+/// Captures the screen and saves it. Shot reads the screen into the texture and writes it as an
+/// image file under Application.persistentDataPath; it returns the file's path.
 /// </summary>
 public class ScreenShot : MonoBehaviour
 {
 	public string Shot(ref Texture2D _tex, string _format)
 	{
-		if (_format != "PNG")
-		{
-			Debug.LogError("ScreenShot: " + _format + " is not supported");
-			return string.Empty;
-		}
-
 		if (_tex == null || _tex.width != Screen.width || _tex.height != Screen.height)
 		{
 			_tex = new Texture2D(Screen.width, Screen.height, TextureFormat.ARGB32, false);

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// ページのスクロール。The position of this object is the scroll offset along one axis: a drag of
-/// finger 0 moves it within its limits, a release settles on the nearest page, ForcingMove glides
-/// to a given position.
+/// Scrolls pages. The position of this object is the scroll offset along one axis: a drag of finger
+/// 0 moves it within its limits, a release settles on the nearest page, ForcingMove glides to a
+/// given position.
 /// </summary>
 public class ScrollManager : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// 共通の数値定数
+/// Numeric constants shared by the game.
 /// </summary>
 public class Setting
 {

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// ステート管理の基底クラス。Init runs once before the first Resume, and Resume each time the
-/// object is enabled. Update runs the state: while mIntervalTime is above 0 nothing runs, then the
-/// pending init runs once, then the update each frame.
+/// The base class that runs states. Init runs once before the first Resume, and Resume each time
+/// the object is enabled. Update runs the state: while mIntervalTime is above 0 nothing runs, then
+/// the pending init runs once, then the update each frame.
 /// </summary>
 public class StateBaseClass : MonoBehaviour
 {

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// タッチ管理。Points are in the main tk2d camera's world space (750x1334, origin bottom-left).
-/// The touches are read once a frame, on the first question asked in that frame, so FixedUpdate
-/// and Update see the same edges.
+/// Keeps the touches. Points are in the main tk2d camera's world space (750x1334, origin
+/// bottom-left). The touches are read once a frame, on the first question asked in that frame, so
+/// FixedUpdate and Update see the same edges.
 /// </summary>
 public class TouchManager : SingletonCustom<TouchManager>
 {

@@ -382,8 +382,6 @@ namespace UnityEngine
 
 		// ------------------------------------------------------------------ the frame
 
-		public static int FrameCount { get { return sFrameCount; } }
-
 		public static void Step()
 		{
 			sFrameCount++;

@@ -154,6 +154,5 @@ namespace UnityEngine
 
 		public Transform transform { get { return gameObject.transform; } }
 		public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
-		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 	}
 }

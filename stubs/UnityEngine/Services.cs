@@ -117,8 +117,6 @@ namespace UnityEngine
 
 		public static void SetString(string key, string value) { sValues[key] = value; }
 
-		public static void DeleteAll() { sValues.Clear(); }
-
 		public static void Save()
 		{
 			if (sPath != null) { File.WriteAllText(sPath, JsonSerializer.Serialize(sValues)); }
