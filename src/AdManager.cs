@@ -414,13 +414,17 @@ public class AdManager : MonoBehaviour
         {
             case BANNER_POS.TOP:
                 // Reads .id without a null check, so this needs a banner created earlier. The Init
-                // and state flags stay set, so ShowAdmobBanner will not recreate it.
+                // and state flags are cleared, so ShowAdmobBanner creates it again.
                 Singleton<AndroidAdMobController>.instance.DestroyBanner(mAdMobBannerTop.id);
                 mAdMobBannerTop = null;
+                mAdMobBannerTopInitFlg = false;
+                mAdMobBannerTopFlg = false;
                 break;
             case BANNER_POS.BOTTOM:
                 Singleton<AndroidAdMobController>.instance.DestroyBanner(mAdMobBannerBottom.id);
                 mAdMobBannerBottom = null;
+                mAdMobBannerBottomInitFlg = false;
+                mAdMobBannerBottomFlg = false;
                 break;
         }
     }

@@ -382,6 +382,7 @@ public class AudioManager : SingletonCustom<AudioManager>
 			mSeIndex = _index;		//!< SEのINDEX
 			mActive = _active;		//!< SE用のキーワード
 			mWaitTime = _waitTime;	//!< ウェイト時間
+			mLoopFlg = _loop;		//!< ループフラグ
 			mSetTime = _setTime;	//!< 再生時間
 			mVolume = _volume;		//!< ボリューム
 		}
@@ -395,6 +396,7 @@ public class AudioManager : SingletonCustom<AudioManager>
 			mBgmIndex = _index;		//!< BGMのINDEX
 			mActive = _active;		//!< BGM用のキーワード
 			mWaitTime = _waitTime;	//!< ウェイト時間
+			mLoopFlg = _loop;		//!< ループフラグ
 			mSetTime = _setTime;	//!< 再生時間
 			mVolume = _volume;		//!< ボリューム
 		}

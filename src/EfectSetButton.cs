@@ -11,10 +11,10 @@ public class EfectSetButton : MonoBehaviour {
 	
 	private bool Language_ja = true;
 	/// <summary>
-	/// 1 is the default when nothing is saved; sprites treat 0 as normal spec and anything else as
-	/// low spec.
+	/// 0 is the default when nothing is saved, as for every reader of SpecMode; sprites treat 0 as
+	/// normal spec and anything else as low spec.
 	/// </summary>
-	private int SpecMode = 1;
+	private int SpecMode = 0;
 	tk2dSprite tk2dSprite ;
 	
 	void Start () {

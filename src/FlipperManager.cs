@@ -117,7 +117,7 @@ public class FlipperManager : MonoBehaviour
 						{
 							mFlipperRight.touchFlg = false;
 						}
-						else if (!SingletonCustom<TouchManager>.Instance.CheckHitObject(mFlipperLeftButton, 0))
+						else if (!SingletonCustom<TouchManager>.Instance.CheckHitObject(mFlipperLeftButton, 0) && !SingletonCustom<TouchManager>.Instance.CheckHitObject(mFlipperLeftButton, 1))
 						{
 							mFlipperLeft.touchFlg = false;
 							mFlipperRight.touchFlg = false;

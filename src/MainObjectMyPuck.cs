@@ -804,7 +804,7 @@ public class MainObjectMyPuck : StateBaseClass
 			Scene_Main.nowCameraState = Scene_Main.CameraState.BatterIn;
 		}
 		//カメラステートと守備の場合
-		else
+		else if (!Scene_Main.nowAttackPlayer)
 		{
 			Scene_Main.nowCameraState = Scene_Main.CameraState.PitcherIn;
 		}
@@ -1348,7 +1348,7 @@ public class MainObjectMyPuck : StateBaseClass
 				{
 					Scene_Main.nowCameraState = Scene_Main.CameraState.BatterOut;
 				}
-				else
+				else if (!Scene_Main.nowAttackPlayer)
 				{
 					Scene_Main.nowCameraState = Scene_Main.CameraState.PitcherOut;
 				}

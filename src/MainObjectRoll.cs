@@ -11,6 +11,12 @@ public class MainObjectRoll : MainObjectBase
 
 	void Start()
 	{
+		gameObject.GetComponent<Renderer>().material = mMaterial;
+
+		mApperEffect = (ParticleSystem)Instantiate(mApperEffectPref, transform.position, mApperEffectPref.transform.rotation);
+		mApperEffect.Play();
+		mApperEffect.transform.parent = this.transform;
+		StartCoroutine(_ApperMesh( mApperEffect.duration * 1.2f ));
 
 		if (mDeleteEffectPref != null)
 		{

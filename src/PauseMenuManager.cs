@@ -183,7 +183,7 @@ public class PauseMenuManager : StateBaseClass
 					//現在行われている回
 					PlayerScore1[puck.NowInningNum - 1].SetNumber(PreInningScore1.ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
 
-					PlayerScore1[1].SetNumber(PlayerPrefs.GetInt("InningScore1" + 1).ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
+					PlayerScore1[1].SetNumber(puck.Player1Score.ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
 					
 					EnemyScore1[1].SetNumber(puck.Player2Score.ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
 
@@ -326,8 +326,10 @@ public class PauseMenuManager : StateBaseClass
 						int preInningEnemyScore = PlayerPrefs.GetInt ("InningScore2" + index);
 					
 						EnemyScore1 [index - 1].SetNumber (preInningEnemyScore.ToString (), -1,  NumberSpriteManager.FONT_TYPE.MAX);
+						if (preInningEnemyScore >= 10) { EnemyScore1 [index - 1].SetWidthScale (0.5f); }
 						preInningEnemyScore = PlayerPrefs.GetInt ("InningScore1" + index);
 						PlayerScore1 [index - 1].SetNumber (preInningEnemyScore.ToString (), -1,  NumberSpriteManager.FONT_TYPE.MAX);
+						if (preInningEnemyScore >= 10) { PlayerScore1 [index - 1].SetWidthScale (0.5f); }
 					}
 										PlayerScore1[0].SetNumber(PlayerPrefs.GetInt("InningScore1" + 1).ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
 					
@@ -335,6 +337,7 @@ public class PauseMenuManager : StateBaseClass
 					
 					
 					PlayerScore1[1].SetNumber(puck.Player1Score.ToString(), -1,  NumberSpriteManager.FONT_TYPE.MAX);
+					if (puck.Player1Score >= 10) { PlayerScore1[1].SetWidthScale(0.5f); }
 					
 					// Overwrites the current inning's enemy cell with its saved value after the
 					// loop.
@@ -362,13 +365,16 @@ public class PauseMenuManager : StateBaseClass
 						Debug.Log ("敵: " + index + "回 " + preInningEnemyScore + "点");
 
 						EnemyScore3 [index - 1].SetNumber (preInningEnemyScore.ToString (), -1,  NumberSpriteManager.FONT_TYPE.MAX);
+						if (preInningEnemyScore >= 10) { EnemyScore3 [index - 1].SetWidthScale (0.5f); }
 
 						preInningEnemyScore = PlayerPrefs.GetInt ("InningScore1" + index);
 						Debug.Log ("自: " + index + "回 " + preInningEnemyScore + "点");
 						PlayerScore3 [index - 1].SetNumber (preInningEnemyScore.ToString (), -1, NumberSpriteManager.FONT_TYPE.MAX);
+						if (preInningEnemyScore >= 10) { PlayerScore3 [index - 1].SetWidthScale (0.5f); }
 					}
 										PlayerScore3[0].SetNumber(PlayerPrefs.GetInt("InningScore1" + 1).ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
 					PlayerScore3[3].SetNumber(puck.Player1Score.ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
+					if (puck.Player1Score >= 10) { PlayerScore3[3].SetWidthScale(0.5f); }
 					EnemyScore3[puck.NowInningNum - 1].SetNumber(PreInningScore2.ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
 					EnemyScore3[3].SetNumber(puck.Player2Score.ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
 					
@@ -396,14 +402,17 @@ public class PauseMenuManager : StateBaseClass
 						Debug.Log ("敵: " + index + "回 " + preInningEnemyScore + "点");
 
 						EnemyScore5 [index - 1].SetNumber (preInningEnemyScore.ToString (), -1, NumberSpriteManager.FONT_TYPE.MAX);
+						if (preInningEnemyScore >= 10) { EnemyScore5 [index - 1].SetWidthScale (0.5f); }
 
 						preInningEnemyScore = PlayerPrefs.GetInt ("InningScore1" + index);
 						Debug.Log ("自: " + index + "回 " + preInningEnemyScore + "点");
 
 						PlayerScore5 [index - 1].SetNumber (preInningEnemyScore.ToString (), -1, NumberSpriteManager.FONT_TYPE.MAX);
+						if (preInningEnemyScore >= 10) { PlayerScore5 [index - 1].SetWidthScale (0.5f); }
 					}
 										PlayerScore5[0].SetNumber(PlayerPrefs.GetInt("InningScore1" + 1).ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
 					PlayerScore5[5].SetNumber(puck.Player1Score.ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
+					if (puck.Player1Score >= 10) { PlayerScore5[5].SetWidthScale(0.5f); }
 					EnemyScore5[puck.NowInningNum - 1].SetNumber(PreInningScore2.ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
 					EnemyScore5[5].SetNumber(puck.Player2Score.ToString(), -1, NumberSpriteManager.FONT_TYPE.MAX);
 					

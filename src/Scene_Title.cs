@@ -58,7 +58,10 @@ public class Scene_Title : StateBaseClass
         if (firstFlg)
         {
             firstFlg = false;
-            AdManager.Instance.ShowiMobileTextPopUp(0);
+            if (AdManager.Instance != null)
+            {
+                AdManager.Instance.ShowiMobileTextPopUp(0);
+            }
         }
         else if (AdManager.Instance != null)
         {

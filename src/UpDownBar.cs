@@ -38,6 +38,11 @@ public class UpDownBar : MonoBehaviour
 
     float enemytime;
 
+    /// <summary>
+    /// True while a CPU move waits out its delay, so no second one starts meanwhile.
+    /// </summary>
+    bool mCpuWaitFlg;
+
 	public SphereCollider[]			mCollider;
 
 	public HomeRunBar				mHomeRunBar;
@@ -214,11 +219,12 @@ public class UpDownBar : MonoBehaviour
 		    {
 				
 		        // CpuLeft ends up raising RightParent, just as a left-half touch does. Its flags
-		        // change only after its delay, so this test can pass again on later frames.
-		        if (puck.gameObject.transform.localPosition.x > 0 && touchFlg == false && LeftTouch == false)
+		        // change only after its delay, and mCpuWaitFlg keeps this test from starting
+		        // another move meanwhile.
+		        if (puck.gameObject.transform.localPosition.x > 0 && touchFlg == false && LeftTouch == false && !mCpuWaitFlg)
 		            CpuLeft();
 		
-		        if (puck.gameObject.transform.localPosition.x < 0 && touchFlg == false && RightTouch == false)
+		        if (puck.gameObject.transform.localPosition.x < 0 && touchFlg == false && RightTouch == false && !mCpuWaitFlg)
 		            CpuRight();
 		
 		        if (RightTouch == true && touchFlg == true)
@@ -491,12 +497,13 @@ public class UpDownBar : MonoBehaviour
 
     public void CpuLeft()
 	{
+		mCpuWaitFlg = true;
 		StartCoroutine( _CpuLeft() );
 	}
 	
 	/// <summary>
 	/// The CPU waits 0.2–0.7 s in EASY_MODE and 0.1–0.5 s otherwise. The flags are set after the
-	/// wait, which restarts any rise begun in the meantime.
+	/// wait.
 	/// </summary>
 	IEnumerator _CpuLeft()
 	{
@@ -505,6 +512,7 @@ public class UpDownBar : MonoBehaviour
 		else
 			yield return new WaitForSeconds ( UnityEngine.Random.Range( 0.1f, 0.5f ) );
 
+        mCpuWaitFlg = false;
         touchFlg = true;
         LeftTouch = true;
         RightTouch = false;
@@ -516,6 +524,7 @@ public class UpDownBar : MonoBehaviour
 	
 	public void CpuRight()
 	{
+		mCpuWaitFlg = true;
 		StartCoroutine( _CpuRight() );
 	}
 	
@@ -526,6 +535,7 @@ public class UpDownBar : MonoBehaviour
 		else
 			yield return new WaitForSeconds ( UnityEngine.Random.Range( 0.1f, 0.5f ) );
 
+        mCpuWaitFlg = false;
         touchFlg = true;
         RightTouch = true;
         LeftTouch = false;

@@ -198,6 +198,10 @@ public class MatchTests
 		Assert.True(flippers.mFlipperLeft.upStopFlg && flippers.mFlipperRight.upStopFlg);
 		p.Do("release", "wait 0.3");
 		Assert.True(flippers.mFlipperLeft.downStopFlg && flippers.mFlipperRight.downStopFlg);
+		// The second finger holds the button as well as the first.
+		p.Do("touch2 150 150", "wait 0.6");
+		Assert.True(flippers.mFlipperLeft.upStopFlg && flippers.mFlipperRight.upStopFlg);
+		p.Do("release2", "wait 0.3");
 		PlayerPrefs.SetInt("PlayHand", 0);
 		p.Do("touch 150 150", "wait 0.6");
 		Assert.True(flippers.mFlipperLeft.upStopFlg && flippers.mFlipperRight.downStopFlg);
@@ -228,9 +232,18 @@ public class MatchTests
 		p = Play.Match("first");
 		upDown = Play.Find<UpDownBar>();
 		Pitched(p, HIT.Split('|'));
-		p.Do("collide ObjBumper", "wait 1");
-		Assert.True(upDown.LeftTouch || upDown.RightTouch);
+		p.Do("collide ObjBumper");
 		Assert.True(Play.Find<HomeRunBar>().touchFlg);
+		// The computer raises a bar once after its delay: a bar on its way up is never set back.
+		float[] last = { upDown.RightParent.transform.localPosition.y, upDown.LeftParent.transform.localPosition.y };
+		for (int i = 0; i < 60; i++)
+		{
+			p.Do("wait 0.02");
+			float[] now = { upDown.RightParent.transform.localPosition.y, upDown.LeftParent.transform.localPosition.y };
+			Assert.False((now[0] < last[0] && last[0] < 0f) || (now[1] < last[1] && last[1] < 0f));
+			last = now;
+		}
+		Assert.True(upDown.LeftTouch || upDown.RightTouch);
 		Assert.Contains("[sound] BB_CRYSTAL_HIT", p.Do("collide UpDownLeft"));
 		Assert.DoesNotContain("BB_CRYSTAL_HIT", p.Do("collide UpDownRight"));
 		Assert.Contains("[sound] BB_CRYSTAL_HIT", p.Do("enter OutHole", "collide UpDownRight"));

@@ -104,6 +104,10 @@ public class ServiceTests
 		ads.ShowShare("Base pinball", "Play with me");
 		ads.ShowShareLine("一緒に遊ぼう");
 		ads.ShowShareTwitter("Play");
+		ads.ShowBanner(AdManager.BANNER_POS.TOP, true);
+		ads.AdmobBannerDestrouy(AdManager.BANNER_POS.TOP);
+		ads.ShowBanner(AdManager.BANNER_POS.TOP, false);
+		ads.ShowBanner(AdManager.BANNER_POS.TOP, true);
 		string said = p.Take();
 		Assert.Contains("[ad] i-mobile show imobile-spot-in-1", said);
 		Assert.Contains("[ad] admob interstitial admob-interstitial show", said);
@@ -114,5 +118,8 @@ public class ServiceTests
 		Assert.Contains("[share] Base pinball | Play with me | ", said);
 		Assert.Contains("[url] http://line.naver.jp/R/msg/text/?%e4%b8%80%e7%b7%92%e3%81%ab%e9%81%8a%e3%81%bc%e3%81%86", said);
 		Assert.Contains("[url] http://twitter.com/intent/tweet?text=Play+%23%e6%b6%88%e3%81%97%e3%82%b4%e3%83%a0%e8%90%bd%e3%81%a8%e3%81%97", said);
+		// A destroyed banner is created again when its position is shown next.
+		Assert.Contains("[ad] admob banner 4 destroy", said);
+		Assert.EndsWith("[ad] admob banner 5 (admob-rectangle BANNER UpperCenter) create" + Environment.NewLine, said);
 	}
 }
