@@ -46,6 +46,7 @@ public class AdMobManager : MonoBehaviour
 
 	public void RequestBanner(string _bannerId , AdPosition _position , string _testDeviceId="")
 	{
+		if (bannerView [(int)_position] != null) { bannerView [(int)_position].Destroy (); }
 		bannerView [(int)_position] = new BannerView (_bannerId, AdSize.Banner, _position);
 		// Simulators and the given device get test ads.
 		AdRequest request = new AdRequest.Builder()
@@ -58,6 +59,7 @@ public class AdMobManager : MonoBehaviour
 	}
 	public void RequestRectangle(string _bannerId , AdPosition _position , string _testDeviceId="")
 	{
+		if (rectangleView [(int)_position] != null) { rectangleView [(int)_position].Destroy (); }
 		rectangleView [(int)_position] = new BannerView (_bannerId, AdSize.MediumRectangle, _position);
 		AdRequest request = new AdRequest.Builder()
 			.AddTestDevice("SIMULATOR")

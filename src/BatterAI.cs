@@ -114,15 +114,14 @@ public class BatterAI : MonoBehaviour
 			if(rand < chance){
 				mBatterManager.Swing();
 			}else{
-				// Reached only with rand at least the swing chance (85 or more), so this test
-				// against 50 is never true here.
+				// Without a swing, a second roll of 0 to 99 pulls the bat back half the time.
 				int takeChance = 50;
-				if (rand < takeChance) {
+				int b = Random.Range(0, 100);
+				if (b < takeChance) {
 				Debug.Log("TakeBack"+rand);
 					mBatterManager.TakeBack();
 					takeBackNum++;
 				}
-				int b = Random.Range(0, 100);
 			}
 			return;
 		}

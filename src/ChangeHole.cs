@@ -191,15 +191,14 @@ public class ChangeHole : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shuffles the hole tags by swapping element 0 with a random element 30 times per side; an
-	/// index can equal the length only when Random.value is 1, so the floor is used to stay inside
-	/// the array.
+	/// Shuffles the hole tags by swapping element 0 with a random element 30 times per side; the
+	/// integer Range leaves out the length, so the index stays inside the array.
 	/// </summary>
 	public void ShuffleS()
 	{
 		for( int i = 0; i < 30; i ++)
 		{
-			int rnd = (int)Mathf.Floor(Random.value * LeftHole.Length);
+			int rnd = Random.Range(0, LeftHole.Length);
 			string LeftTag = LeftHole[0].gameObject.tag;
 			LeftHole[0].gameObject.tag = LeftHole[rnd].gameObject.tag;
 			LeftHole[rnd].gameObject.tag = LeftTag;
@@ -207,7 +206,7 @@ public class ChangeHole : MonoBehaviour
 
 		for( int j = 0; j < 30; j ++)
 		{
-			int rnd2 = (int)Mathf.Floor(Random.value * RightHole.Length);
+			int rnd2 = Random.Range(0, RightHole.Length);
 			string RightTag = RightHole[0].gameObject.tag;
 			RightHole[0].gameObject.tag = RightHole[rnd2].gameObject.tag;
 			RightHole[rnd2].gameObject.tag = RightTag;

@@ -108,7 +108,7 @@ public class EndlessNextStage : StateBaseClass {
 			mStageNum[ i ].SetAlpha( mStateTime / FADE_IN_TIME );
 		}
 		
-		if ( mStateTime >= FADE_OUT_TIME ) {
+		if ( mStateTime >= FADE_IN_TIME ) {
 			// 最大にしておく
 			for ( int i = 0 ; i < mNextText.Length ; i++ ) {
 				mNextText[ i ].ColorA = 1.0f;

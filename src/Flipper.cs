@@ -144,7 +144,7 @@ public class Flipper : MonoBehaviour
 		touchFlg = true;
 
 		//無反応時間中であれば抜ける
-		if (0.0f <= unresponsiveTime)
+		if (0.0f < unresponsiveTime)
 		{
 			return;
 		}

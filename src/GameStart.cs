@@ -54,10 +54,10 @@ public class GameStart : StateBaseClass {
 	private void StateFadeOut() {
 
 		for( int i = 0 ; i < mStartText.Length ; i ++ ) {
-			mStartText[ i ].ColorA = 1.0f - mStateTime / FADE_TIME;
+			mStartText[ i ].ColorA = 1.0f - mStateTime / DELETE_TIME;
 		}
 
-		if ( mStateTime >= FADE_TIME ) {
+		if ( mStateTime >= DELETE_TIME ) {
 			for( int i = 0 ; i < mStartText.Length ; i ++ ) {
 				mStartText[ i ].ColorA = 0.0f;
 			}

@@ -143,9 +143,8 @@ public class SceneManager : SingletonCustom<SceneManager>
 		}
 		
 		mPastScene = mNowScene;
-		// Takes mNextScene, not _scene, so passing an explicit scene still records the one chosen
-		// in NextScene.
-		mNowScene = mNextScene;
+		// Records the scene just shown, which is mNextScene unless another one was passed.
+		mNowScene = _scene;
 	}
 
 	public void ApplicationQuit()

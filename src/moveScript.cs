@@ -38,7 +38,7 @@ public class moveScript : MonoBehaviour {
 			trail.endWidth += 0.0005f;
 			// The shrink speed falls by 0.0007 each frame down to a floor of 0.005. For example,
 			// 0.023 reaches the floor after about 26 frames.
-			if (tornadoSpeed >= 0.005f) {
+			if (tornadoSpeed > 0.005f) {
 				tornadoSpeed -= 0.0007f;
 			} else {
 				tornadoSpeed = 0.005f;

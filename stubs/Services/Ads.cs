@@ -53,6 +53,7 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request) { Engine.Print("[ad] " + mText + " load, " + request); }
 		public void Show() { Engine.Print("[ad] " + mText + " show"); }
 		public void Hide() { Engine.Print("[ad] " + mText + " hide"); }
+		public void Destroy() { Engine.Print("[ad] " + mText + " destroy"); }
 	}
 }
 
