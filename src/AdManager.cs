@@ -563,7 +563,7 @@ public class AdManager : MonoBehaviour
                                     // The review flag key includes REVIEW_VERSION_NO, so changing
                                     // that number makes the prompt's saved state start fresh. The
                                     // flag is written only when the player chooses to rate.
-                                    PlayerPrefs.SetInt("SAVE_REVIEW_FLG" + Define.REVIEW_VERSION_NO, (int)1);
+                                    PlayerPrefs.SetInt("SAVE_REVIEW_FLG" + Define.REVIEW_VERSION_NO, 1);
                                     PlayerPrefs.Save();
 
                                 }

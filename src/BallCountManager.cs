@@ -23,7 +23,7 @@ public class BallCountManager : MonoBehaviour
 		// Counts are 1-based, so count n lights marker n-1. Zero clears every marker.
 		if(_BC.BallCount>0){
 			mBallCount[_BC.BallCount-1].SetActive(true);
-			GameObject obj = Instantiate(CountEffect,mBallCount[_BC.BallCount-1].transform.position,mBallCount[_BC.BallCount-1].transform.rotation)as GameObject;
+			GameObject obj = Instantiate(CountEffect,mBallCount[_BC.BallCount-1].transform.position,mBallCount[_BC.BallCount-1].transform.rotation);
 			obj.transform.parent = transform;
 		}else{
 			for(int i=0; i<mBallCount.Length; i++){
@@ -36,7 +36,7 @@ public class BallCountManager : MonoBehaviour
 	{
 		if(_BC.StrikeCount>0){
 			mStrikeCount[_BC.StrikeCount-1].SetActive(true);
-			GameObject obj = Instantiate(CountEffect,mStrikeCount[_BC.StrikeCount-1].transform.position,mStrikeCount[_BC.StrikeCount-1].transform.rotation)as GameObject;
+			GameObject obj = Instantiate(CountEffect,mStrikeCount[_BC.StrikeCount-1].transform.position,mStrikeCount[_BC.StrikeCount-1].transform.rotation);
 			obj.transform.parent = transform;
 		}else{
 			for(int i=0; i<mStrikeCount.Length; i++){
@@ -60,7 +60,7 @@ public class BallCountManager : MonoBehaviour
 			}
 			mBallCount[2].SetActive(false);
 
-			GameObject obj = Instantiate(CountEffect,mOutCount[_BC.OutCount-1].transform.position,mOutCount[_BC.OutCount-1].transform.rotation)as GameObject;
+			GameObject obj = Instantiate(CountEffect,mOutCount[_BC.OutCount-1].transform.position,mOutCount[_BC.OutCount-1].transform.rotation);
 			obj.transform.parent = transform;
 		}else if(_BC.OutCount>=3){
 			mOutCount[_BC.OutCount-2].SetActive(true);
@@ -69,7 +69,7 @@ public class BallCountManager : MonoBehaviour
 				mStrikeCount[i].SetActive(false);
 			}
 			mBallCount[2].SetActive(false);
-			GameObject obj = Instantiate(CountEffect,mOutCount[_BC.OutCount-2].transform.position,mOutCount[_BC.OutCount-2].transform.rotation)as GameObject;
+			GameObject obj = Instantiate(CountEffect,mOutCount[_BC.OutCount-2].transform.position,mOutCount[_BC.OutCount-2].transform.rotation);
 			obj.transform.parent = transform;
 		}
 	}

@@ -33,7 +33,7 @@ public class Bat : MonoBehaviour
 		rigid.velocity = Vector3.zero;
 		rigid.angularVelocity = Vector3.zero;
 		rigid.centerOfMass = CalcManager.mVector3Zero;
-		rigid.AddTorque(Vector3.up * (float)BAT_POWER, ForceMode.Impulse);
+		rigid.AddTorque(Vector3.up * BAT_POWER, ForceMode.Impulse);
 	}
 
 	public void TakeBack()
@@ -85,7 +85,7 @@ public class Bat : MonoBehaviour
 
 			// The effect spawns at the first contact point and is then shifted by 1 in y and 1 in
 			// z.
-			GameObject obj = Instantiate(mBatterManager.BatHitEffect, col.contacts[0].point, gameObject.transform.rotation)as GameObject;
+			GameObject obj = Instantiate(mBatterManager.BatHitEffect, col.contacts[0].point, gameObject.transform.rotation);
 			obj.transform.parent = mBatterManager.mEffectController.FieldEffectAnchor.transform;
 			CalcManager.mCalcVector3 = CalcManager.mVector3Zero;
 			CalcManager.mCalcVector3.y = 1.0f;

@@ -190,7 +190,7 @@ public class BatterManager : SingletonCustom<BatterManager>
 			batterBoxRight.bat.Pop();
 			
 			batterBoxLeft.bat.Hidden();
-			GameObject eff = (GameObject)Instantiate(BatSpawnEffect, batterBoxRight.transform.position, batterBoxRight.transform.rotation);
+			GameObject eff = Instantiate(BatSpawnEffect, batterBoxRight.transform.position, batterBoxRight.transform.rotation);
 			eff.transform.parent = mEffectController.FieldEffectAnchor.transform;
 		}
 		if(batterRightLeft == BATTER_LEFT)
@@ -198,7 +198,7 @@ public class BatterManager : SingletonCustom<BatterManager>
 			batterBoxRight.bat.Hidden();
 			
 			batterBoxLeft.bat.Pop();
-			GameObject eff = (GameObject)Instantiate(BatSpawnEffect, batterBoxLeft.transform.position, batterBoxLeft.transform.rotation);
+			GameObject eff = Instantiate(BatSpawnEffect, batterBoxLeft.transform.position, batterBoxLeft.transform.rotation);
 			eff.transform.parent = mEffectController.FieldEffectAnchor.transform;
 		}
 		mFlipperManager.Hidden();

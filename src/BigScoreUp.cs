@@ -43,7 +43,7 @@ public class BigScoreUp : MonoBehaviour
 		ScoreSet.SetActive(true);
 		yield return new WaitForSeconds(0.2f);
 
-		GameObject eff = (GameObject)GameObject.Instantiate(Effect, P1num.gameObject.transform.position, this.transform.rotation);
+		GameObject eff = GameObject.Instantiate(Effect, P1num.gameObject.transform.position, this.transform.rotation);
 		eff.transform.parent = this.transform;
 
 		yield return new WaitForSeconds(0.2f);
@@ -67,7 +67,7 @@ public class BigScoreUp : MonoBehaviour
 		ScoreSet.SetActive(true);
 		yield return new WaitForSeconds(0.2f);
 		
-		GameObject eff = (GameObject)GameObject.Instantiate(Effect, P2num.gameObject.transform.position, this.transform.rotation);
+		GameObject eff = GameObject.Instantiate(Effect, P2num.gameObject.transform.position, this.transform.rotation);
 		eff.transform.parent = this.transform;
 		
 		yield return new WaitForSeconds(0.2f);

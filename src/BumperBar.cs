@@ -25,7 +25,7 @@ public class BumperBar : MainObjectBase
 		mScaleTime = 0f;
 
 		if(mDeleteEffectPref != null){
-			mDeleteEffect = (ObjDeleteEffect)Instantiate(mDeleteEffectPref,
+			mDeleteEffect = Instantiate(mDeleteEffectPref,
 			                                             transform.position,
 			                                             mDeleteEffectPref.transform.rotation);
 			mDeleteEffect.transform.parent = SingletonCustom<MainPitcherManager>.Instance.transform;

@@ -225,19 +225,19 @@ public class ChangeHole : MonoBehaviour
 			{
 			case "OneBaseHit" : 
 				GameObject objTextOneL;
-				objTextOneL = (GameObject)GameObject.Instantiate(BaseTex[0],LeftHole[i].gameObject.transform.position,Quaternion.identity);
+				objTextOneL = GameObject.Instantiate(BaseTex[0],LeftHole[i].gameObject.transform.position,Quaternion.identity);
 				objTextOneL.transform.parent = ParentAncher.transform;
 				objTextOneL.transform.eulerAngles += CalcManager.mCalcVector3;
 				break;
 			case "TwoBaseHit" : 
 				GameObject objTextTwoL;
-				objTextTwoL = (GameObject)GameObject.Instantiate(BaseTex[1],LeftHole[i].gameObject.transform.position,Quaternion.identity);
+				objTextTwoL = GameObject.Instantiate(BaseTex[1],LeftHole[i].gameObject.transform.position,Quaternion.identity);
 				objTextTwoL.transform.parent = ParentAncher.transform;
 				objTextTwoL.transform.eulerAngles += CalcManager.mCalcVector3;
 				break;
 			case "ThreeBaseHit" : 
 				GameObject objTextThreeL;
-				objTextThreeL = (GameObject)GameObject.Instantiate(BaseTex[2],LeftHole[i].gameObject.transform.position,Quaternion.identity);
+				objTextThreeL = GameObject.Instantiate(BaseTex[2],LeftHole[i].gameObject.transform.position,Quaternion.identity);
 				objTextThreeL.transform.parent = ParentAncher.transform;
 				objTextThreeL.transform.eulerAngles += CalcManager.mCalcVector3;
 				break;
@@ -250,19 +250,19 @@ public class ChangeHole : MonoBehaviour
 			{
 			case "OneBaseHit" : 
 				GameObject objTextOneR;
-				objTextOneR = (GameObject)GameObject.Instantiate(BaseTex[0],RightHole[i].gameObject.transform.position,Quaternion.identity);
+				objTextOneR = GameObject.Instantiate(BaseTex[0],RightHole[i].gameObject.transform.position,Quaternion.identity);
 				objTextOneR.transform.parent = ParentAncher.transform;
 				objTextOneR.transform.eulerAngles += CalcManager.mCalcVector3;
 				break;
 			case "TwoBaseHit" : 
 				GameObject objTextTwoR;
-				objTextTwoR = (GameObject)GameObject.Instantiate(BaseTex[1],RightHole[i].gameObject.transform.position,Quaternion.identity);
+				objTextTwoR = GameObject.Instantiate(BaseTex[1],RightHole[i].gameObject.transform.position,Quaternion.identity);
 				objTextTwoR.transform.parent = ParentAncher.transform;
 				objTextTwoR.transform.eulerAngles += CalcManager.mCalcVector3;
 				break;
 			case "ThreeBaseHit" : 
 				GameObject objTextThreeR;
-				objTextThreeR = (GameObject)GameObject.Instantiate(BaseTex[2],RightHole[i].gameObject.transform.position,Quaternion.identity);
+				objTextThreeR = GameObject.Instantiate(BaseTex[2],RightHole[i].gameObject.transform.position,Quaternion.identity);
 				objTextThreeR.transform.parent = ParentAncher.transform;
 				objTextThreeR.transform.eulerAngles += CalcManager.mCalcVector3;
 				break;

@@ -29,7 +29,7 @@ public class FireworksEffect : StateBaseClass {
 			// it may differ from the one spawned.
 			mFireworksEffect = Instantiate( mFireworksEffectPref[ UnityEngine.Random.Range( 0 , 3 ) ] ,
 				CalcManager.mCalcVector3 ,
-				mFireworksEffectPref[ UnityEngine.Random.Range( 0 , 3 ) ].transform.rotation ) as GameObject;
+				mFireworksEffectPref[ UnityEngine.Random.Range( 0 , 3 ) ].transform.rotation );
 			mFireworksEffect.transform.parent = transform;
 
 			switch( UnityEngine.Random.Range( 0 , 3 ) ) {

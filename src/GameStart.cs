@@ -16,7 +16,7 @@ public class GameStart : StateBaseClass {
 	// =======================================================
 	// ステート
 	public void STATE_START() {
-		GameObject tmpFlash = Instantiate( StartEffect , transform.position , transform.rotation ) as GameObject;
+		GameObject tmpFlash = Instantiate( StartEffect , transform.position , transform.rotation );
 		tmpFlash.transform.parent = transform;
 
 		// ボイスを再生する

@@ -23,7 +23,7 @@ public class HomeRunScript : MonoBehaviour {
 			CalcManager.mCalcVector3.z = col.gameObject.GetComponent<Rigidbody>().velocity.z * 0.01f;
 			col.gameObject.GetComponent<Rigidbody>().velocity = CalcManager.mCalcVector3;
 
-			GameObject hitParticleObj = (GameObject)Instantiate(HomeRunParticle ,gameObject.transform.position ,gameObject.transform.rotation);
+			GameObject hitParticleObj = Instantiate(HomeRunParticle ,gameObject.transform.position ,gameObject.transform.rotation);
 			// The effect is parented to the zone, so the local offset (0, 3.5, 26) is measured in
 			// the zone's space.
 			hitParticleObj.transform.parent = gameObject.transform;

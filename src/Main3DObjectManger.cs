@@ -149,7 +149,7 @@ public class Main3DObjectManger : MonoBehaviour {
 			CalcManager.mCalcVector3.z += mFieldCenterLength;
 			
 			// Clones are parented beside the goal so they live under the same field root.
-			mFieldCenter = GameObject.Instantiate( mFieldCenterPref , CalcManager.mCalcVector3 , mFieldCenterPref.transform.rotation ) as GameObject;
+			mFieldCenter = GameObject.Instantiate( mFieldCenterPref , CalcManager.mCalcVector3 , mFieldCenterPref.transform.rotation );
 			
 			// 生成するものを親にしてやる
 			mFieldCenter.transform.parent  = mFieldGoal.transform.parent;
@@ -229,7 +229,7 @@ public class Main3DObjectManger : MonoBehaviour {
 			// 生成位置
 			CalcManager.mCalcVector3.z += mFieldCenterLength;
 			
-			mFieldCenter = GameObject.Instantiate( mFieldCenterPref , CalcManager.mCalcVector3 , mFieldCenterPref.transform.rotation ) as GameObject;
+			mFieldCenter = GameObject.Instantiate( mFieldCenterPref , CalcManager.mCalcVector3 , mFieldCenterPref.transform.rotation );
 			
 			// 生成するものを親にしてやる
 			mFieldCenter.transform.parent  = mFieldGoal.transform.parent;

@@ -72,7 +72,7 @@ public class MainObjectBigBreak : MainObjectBase {
 				mObject [1].SetActive (false);
 				mCollider.isTrigger = true;
 				SingletonCustom<AudioManager>.Instance.SePlay (AudioManager.SE_INDEX.BB_CRYSTAL_BREAK, false, 0.0f, 1.0f);
-				GameObject clone = Instantiate (mBreakEffect2, transform.position, transform.rotation) as GameObject;
+				GameObject clone = Instantiate (mBreakEffect2, transform.position, transform.rotation);
                 clone.transform.parent = mEffectController.FieldEffectAnchor.transform;
 			}
 		}

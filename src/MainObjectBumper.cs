@@ -85,7 +85,7 @@ public class MainObjectBumper : MainObjectBase {
             // スケール変化リセット
             mMesh.transform.localScale = mObjDefScale;
             // エフェクト
-            var clone = Instantiate(BumperHitEffect, transform.position, transform.rotation) as GameObject;
+            var clone = Instantiate(BumperHitEffect, transform.position, transform.rotation);
             clone.transform.parent = mEffectController.FieldEffectAnchor.transform;
 
             // Each hit restarts the pulse from the default scale.

@@ -393,7 +393,7 @@ public class MainObjectMyBat : StateBaseClass {
                 BatHitEffect,
                 col.contacts[0].point,
                 gameObject.transform.rotation
-            ) as GameObject;
+            );
 
             obj.transform.parent = mEffectController.FieldEffectAnchor.transform;
 
@@ -491,7 +491,7 @@ public class MainObjectMyBat : StateBaseClass {
             BatSpawnEffect,
             gameObject.transform.position,
             gameObject.transform.rotation
-        ) as GameObject;
+        );
 
         obj.transform.parent = mEffectController.FieldEffectAnchor.transform;
 

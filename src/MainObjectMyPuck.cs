@@ -1270,7 +1270,7 @@ public class MainObjectMyPuck : StateBaseClass
 
 			CalcManager.mCalcVector3 = gameObject.transform.position;
 			CalcManager.mCalcVector3.y++;
-			GameObject eff = (GameObject)Instantiate(mCrashEffect, CalcManager.mCalcVector3, mCrashEffect.transform.rotation);
+			GameObject eff = Instantiate(mCrashEffect, CalcManager.mCalcVector3, mCrashEffect.transform.rotation);
 			eff.transform.parent = mEffectController.FieldEffectAnchor.transform;
 		}
 	}

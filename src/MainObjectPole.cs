@@ -10,12 +10,12 @@ public class MainObjectPole : MainObjectBase
 		// the appear effect has mostly played.
 		gameObject.GetComponent<Renderer>().material = mMaterial;
 
-		mApperEffect = (ParticleSystem)Instantiate(mApperEffectPref, transform.position, mApperEffectPref.transform.rotation);
+		mApperEffect = Instantiate(mApperEffectPref, transform.position, mApperEffectPref.transform.rotation);
 		mApperEffect.Play();
 		mApperEffect.transform.parent = this.transform;
 		if (mDeleteEffectPref != null)
 		{
-			mDeleteEffect = (ObjDeleteEffect)Instantiate(mDeleteEffectPref, transform.position,  mDeleteEffectPref.transform.rotation);
+			mDeleteEffect = Instantiate(mDeleteEffectPref, transform.position,  mDeleteEffectPref.transform.rotation);
 			// Parenting the delete effect to the pitcher manager keeps it alive in the scene when
 			// this object is destroyed.
 			mDeleteEffect.transform.parent = SingletonCustom<MainPitcherManager>.Instance.transform;

@@ -13,14 +13,14 @@ public class MainObjectRoll : MainObjectBase
 	{
 		gameObject.GetComponent<Renderer>().material = mMaterial;
 
-		mApperEffect = (ParticleSystem)Instantiate(mApperEffectPref, transform.position, mApperEffectPref.transform.rotation);
+		mApperEffect = Instantiate(mApperEffectPref, transform.position, mApperEffectPref.transform.rotation);
 		mApperEffect.Play();
 		mApperEffect.transform.parent = this.transform;
 		StartCoroutine(_ApperMesh( mApperEffect.duration * 1.2f ));
 
 		if (mDeleteEffectPref != null)
 		{
-			mDeleteEffect = (ObjDeleteEffect)Instantiate(mDeleteEffectPref, transform.position,  mDeleteEffectPref.transform.rotation);
+			mDeleteEffect = Instantiate(mDeleteEffectPref, transform.position,  mDeleteEffectPref.transform.rotation);
 			mDeleteEffect.transform.parent = SingletonCustom<MainPitcherManager>.Instance.transform;
 
 			// The roll obstacle uses a 2.5x delete effect, larger than the side (1.5x) but smaller

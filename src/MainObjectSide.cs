@@ -14,7 +14,7 @@ public class MainObjectSide : MainObjectBase
 		// Without the appear effect, the mesh is shown at once and no delete effect is created.
 		if (mCreateEffectFlg)
 		{
-			mApperEffect = (ParticleSystem)Instantiate(mApperEffectPref, transform.position, mApperEffectPref.transform.rotation);
+			mApperEffect = Instantiate(mApperEffectPref, transform.position, mApperEffectPref.transform.rotation);
 			// startSize is scaled on the new instance only, so the prefab keeps its own size.
 			mApperEffect.startSize *= 1.5f;
 			mApperEffect.Play();
@@ -25,7 +25,7 @@ public class MainObjectSide : MainObjectBase
 
 			if (mDeleteEffectPref != null)
 			{
-				mDeleteEffect = (ObjDeleteEffect)Instantiate(mDeleteEffectPref, transform.position,  mDeleteEffectPref.transform.rotation);
+				mDeleteEffect = Instantiate(mDeleteEffectPref, transform.position,  mDeleteEffectPref.transform.rotation);
 				mDeleteEffect.transform.parent = SingletonCustom<MainPitcherManager>.Instance.transform;
 
 				mDeleteEffect.SetEffectMag(1.5f);

@@ -11,7 +11,7 @@ public class MainObjectTunnel : MainObjectBase
 	{
 		gameObject.GetComponent<Renderer>().material = mMaterial;
 		
-		mApperEffect = (ParticleSystem)Instantiate(mApperEffectPref, transform.position, mApperEffectPref.transform.rotation);
+		mApperEffect = Instantiate(mApperEffectPref, transform.position, mApperEffectPref.transform.rotation);
 		mApperEffect.startSize *= 3.5f;
 		mApperEffect.Play();
 		mApperEffect.transform.parent = this.transform;
@@ -20,7 +20,7 @@ public class MainObjectTunnel : MainObjectBase
 
 		if (mDeleteEffectPref != null)
 		{
-			mDeleteEffect = (ObjDeleteEffect)Instantiate(mDeleteEffectPref, transform.position,  mDeleteEffectPref.transform.rotation);
+			mDeleteEffect = Instantiate(mDeleteEffectPref, transform.position,  mDeleteEffectPref.transform.rotation);
 			mDeleteEffect.transform.parent = SingletonCustom<MainPitcherManager>.Instance.transform;
 
 			mDeleteEffect.SetEffectMag(3.5f);

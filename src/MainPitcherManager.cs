@@ -547,7 +547,7 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 							CalcManager.mCalcVector3.y = -touchOffsetX / 5f;
 						}
 						this.mMyPuck.rigid.AddTorque(CalcManager.mCalcVector3);
-						GameObject effect = UnityEngine.Object.Instantiate(this.ShotEffect, this.ShotEffectAnchor.transform.position, this.ShotEffectAnchor.transform.rotation) as GameObject;
+						GameObject effect = UnityEngine.Object.Instantiate(this.ShotEffect, this.ShotEffectAnchor.transform.position, this.ShotEffectAnchor.transform.rotation);
 						effect.transform.parent = this.mEffectController.FieldEffectAnchor.transform;
 						// The throw state is set after the force and torque are applied.
 						this.mMyPuck.STATE_THROW_CHECK();
@@ -727,7 +727,7 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 							CalcManager.mCalcVector3.y = touchOffsetX / 5f;
 						}
 						this.mMyPuck.rigid.AddTorque(CalcManager.mCalcVector3);
-						GameObject effect = UnityEngine.Object.Instantiate(this.ShotEffect, this.ShotEffectAnchor.transform.position, this.ShotEffectAnchor.transform.rotation) as GameObject;
+						GameObject effect = UnityEngine.Object.Instantiate(this.ShotEffect, this.ShotEffectAnchor.transform.position, this.ShotEffectAnchor.transform.rotation);
 						effect.transform.parent = this.mEffectController.FieldEffectAnchor.transform;
 						this.mMyPuck.STATE_THROW_CHECK();
 						SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BB_PITCH, false, 0f, 1f);
@@ -891,7 +891,7 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 						CalcManager.mCalcVector3.y = -touchOffsetX / 5f;
 					}
 					this.mMyPuck.rigid.AddTorque(CalcManager.mCalcVector3);
-					GameObject effect = UnityEngine.Object.Instantiate(this.ShotEffect, this.ShotEffectAnchor.transform.position, this.ShotEffectAnchor.transform.rotation) as GameObject;
+					GameObject effect = UnityEngine.Object.Instantiate(this.ShotEffect, this.ShotEffectAnchor.transform.position, this.ShotEffectAnchor.transform.rotation);
 					effect.transform.parent = this.mEffectController.FieldEffectAnchor.transform;
 					this.mMyPuck.STATE_THROW_CHECK();
 					SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BB_PITCH, false, 0f, 1f);
@@ -1399,7 +1399,7 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 		CalcManager.mCalcVector3.y = 1000f;
 		this.mMyPuck.rigid.AddTorque(CalcManager.mCalcVector3);
 		MainPitcherManager.mPuckShotFlg = true;
-		GameObject effect = UnityEngine.Object.Instantiate(this.ShotEffect, this.ShotEffectAnchor.transform.position, this.ShotEffectAnchor.transform.rotation) as GameObject;
+		GameObject effect = UnityEngine.Object.Instantiate(this.ShotEffect, this.ShotEffectAnchor.transform.position, this.ShotEffectAnchor.transform.rotation);
 		effect.transform.parent = this.mEffectController.FieldEffectAnchor.transform;
 		this.mMyPuck.STATE_THROW_CHECK();
 		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BB_PITCH, false, 0f, 1f);
@@ -2230,7 +2230,7 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 		}
 		this.mMyPuck.rigid.AddTorque(CalcManager.mCalcVector3);
 		MainPitcherManager.mPuckShotFlg = true;
-		GameObject effect = UnityEngine.Object.Instantiate(this.ShotEffect, this.ShotEffectAnchor.transform.position, this.ShotEffectAnchor.transform.rotation) as GameObject;
+		GameObject effect = UnityEngine.Object.Instantiate(this.ShotEffect, this.ShotEffectAnchor.transform.position, this.ShotEffectAnchor.transform.rotation);
 		effect.transform.parent = this.mBallCountManager.transform;
 		effect.transform.parent = this.mEffectController.FieldEffectAnchor.transform;
 		this.mMyPuck.STATE_THROW_CHECK();

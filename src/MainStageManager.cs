@@ -132,7 +132,7 @@ public class MainStageManager : MonoBehaviour {
 				CalcManager.mCalcVector3.x = mFieldAndhor[LEFT_ANCHOR].position.x + mFieldWidth * mNowStageData.mTargetPos[i].x;
 				CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * mNowStageData.mTargetPos[i].z;
 
-				mTargetPuck[i] = (MainObjectTargetPuck)Instantiate(mTargetPuckPref, CalcManager.mCalcVector3, mTargetPuckPref.transform.rotation, this.transform);
+				mTargetPuck[i] = Instantiate(mTargetPuckPref, CalcManager.mCalcVector3, mTargetPuckPref.transform.rotation, this.transform);
 			}
 
 			// The pitcher manager receives the whole array of target pucks for this stage.
@@ -146,7 +146,7 @@ public class MainStageManager : MonoBehaviour {
 			CalcManager.mCalcVector3.x = mFieldAndhor[LEFT_ANCHOR].position.x + mFieldWidth * mNowStageData.mCreateObjData[i].mCreatePos.x;
 			CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * mNowStageData.mCreateObjData[i].mCreatePos.z;
 
-			mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)mNowStageData.mCreateObjData[i].mType], CalcManager.mCalcVector3, mCreateObjPref[(int)mNowStageData.mCreateObjData[i].mType].transform.rotation, this.transform);
+			mCreateObj = Instantiate(mCreateObjPref[(int)mNowStageData.mCreateObjData[i].mType], CalcManager.mCalcVector3, mCreateObjPref[(int)mNowStageData.mCreateObjData[i].mType].transform.rotation, this.transform);
 
 			mCreateObj.SetApeerEffect(mObjApperEffect[_areaNo]);
 
@@ -170,7 +170,7 @@ public class MainStageManager : MonoBehaviour {
 			CalcManager.mCalcVector3.x = mFieldAndhor[LEFT_ANCHOR].position.x + mFieldWidth * mNowStageData.mWarpZone[i].mCreatePosStart.x;
 			CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * mNowStageData.mWarpZone[i].mCreatePosStart.z;
 
-			mCreateObj = (MainObjectBase)Instantiate(mWarpZonePref, CalcManager.mCalcVector3, mWarpZonePref.transform.rotation, this.transform);
+			mCreateObj = Instantiate(mWarpZonePref, CalcManager.mCalcVector3, mWarpZonePref.transform.rotation, this.transform);
 			//色決め
 			mCreateObj.SetMaterial(mObject3Material[_areaNo]);
 			mCreateObj.SetApeerEffect(mObjApperEffect[_areaNo]);
@@ -179,7 +179,7 @@ public class MainStageManager : MonoBehaviour {
 			CalcManager.mCalcVector3.x = mFieldAndhor[LEFT_ANCHOR].position.x + mFieldWidth * mNowStageData.mWarpZone[i].mCreatePosEnd.x;
 			CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * mNowStageData.mWarpZone[i].mCreatePosEnd.z;
 
-			mCreateObj2 = (MainObjectBase)Instantiate(mWarpZonePref, CalcManager.mCalcVector3, mWarpZonePref.transform.rotation, this.transform);
+			mCreateObj2 = Instantiate(mWarpZonePref, CalcManager.mCalcVector3, mWarpZonePref.transform.rotation, this.transform);
 			//色決め
 			mCreateObj2.SetMaterial(mObject3Material[_areaNo]);
 			mCreateObj2.SetApeerEffect(mObjApperEffect[_areaNo]);
@@ -215,7 +215,7 @@ public class MainStageManager : MonoBehaviour {
 				CalcManager.mCalcVector3.x = mFieldAndhor[LEFT_ANCHOR].position.x;
 				CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * mNowStageData.mFieldLeftSidePos[i];
 
-				mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT].transform.rotation, this.transform);
+				mCreateObj = Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT].transform.rotation, this.transform);
 
 				mCreateObj.SetMaterial(mObjectMaterial[_areaNo]);
 				// Field-side pieces appear without the spawn effect and stay kinematic, so
@@ -232,7 +232,7 @@ public class MainStageManager : MonoBehaviour {
 				CalcManager.mCalcVector3.x = mFieldAndhor[RIGHT_ANCHOR].position.x;
 				CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * mNowStageData.mFieldRightSidePos[i];
 				
-				mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT].transform.rotation, this.transform);
+				mCreateObj = Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT].transform.rotation, this.transform);
 				
 				mCreateObj.SetMaterial(mObjectMaterial[_areaNo]);
 				mCreateObj.SetCreateEffectFlg(false);
@@ -248,7 +248,7 @@ public class MainStageManager : MonoBehaviour {
 	/// </summary>
 	public MainObjectBase CreateObject(MainStageData.OBJECT_TYPE _type, Vector3 _createPos, int _areaNo){
 
-		mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)_type], CalcManager.mCalcVector3, mCreateObjPref[(int)_type].transform.rotation, this.transform);
+		mCreateObj = Instantiate(mCreateObjPref[(int)_type], CalcManager.mCalcVector3, mCreateObjPref[(int)_type].transform.rotation, this.transform);
 		mCreateObj.SetApeerEffect(mObjApperEffect[_areaNo]);
 
 		if(_type == MainStageData.OBJECT_TYPE.BREAK_BIG){
@@ -343,7 +343,7 @@ public class MainStageManager : MonoBehaviour {
 		CalcManager.mCalcVector3.x += Random.Range(-mRandPos.x,mRandPos.x);
 		CalcManager.mCalcVector3.z += Random.Range(-mRandPos.z,mRandPos.z);
 
-		mTargetPuck[0] = (MainObjectTargetPuck)Instantiate(mTargetPuckPref, CalcManager.mCalcVector3, mTargetPuckPref.transform.rotation, this.transform);
+		mTargetPuck[0] = Instantiate(mTargetPuckPref, CalcManager.mCalcVector3, mTargetPuckPref.transform.rotation, this.transform);
 
 		SingletonCustom<MainPitcherManager>.Instance.SetTargetPuck(mTargetPuck);
 
@@ -600,7 +600,7 @@ public class MainStageManager : MonoBehaviour {
 					CalcManager.mCalcVector3.z += Random.Range(-mRandPos.z,mRandPos.z);
 
 					//発射
-					mCreateObj = (MainObjectBase)Instantiate(mWarpZonePref, CalcManager.mCalcVector3, mWarpZonePref.transform.rotation);
+					mCreateObj = Instantiate(mWarpZonePref, CalcManager.mCalcVector3, mWarpZonePref.transform.rotation);
 					mCreateObj.transform.parent = this.transform;
 					//色決め
 					mCreateObj.SetMaterial(mObject3Material[_areaNo]);
@@ -620,7 +620,7 @@ public class MainStageManager : MonoBehaviour {
 					CalcManager.mCalcVector3.z += Random.Range(-mRandPos.z,mRandPos.z);
 					
 					//発射
-					mCreateObj2 = (MainObjectBase)Instantiate(mWarpZonePref, CalcManager.mCalcVector3, mWarpZonePref.transform.rotation);
+					mCreateObj2 = Instantiate(mWarpZonePref, CalcManager.mCalcVector3, mWarpZonePref.transform.rotation);
 					mCreateObj2.transform.parent = this.transform;
 					//色決め
 					mCreateObj2.SetMaterial(mObject3Material[_areaNo]);
@@ -765,7 +765,7 @@ public class MainStageManager : MonoBehaviour {
 			// ±5%.
 			CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * (0.35f + 0.45f * i + Random.Range(-0.05f,0.05f));
 			
-			mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT].transform.rotation);
+			mCreateObj = Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_LEFT].transform.rotation);
 			mCreateObj.transform.parent = this.transform;
 			
 			mCreateObj.SetMaterial(mObjectMaterial[_areaNo]);
@@ -779,7 +779,7 @@ public class MainStageManager : MonoBehaviour {
 			CalcManager.mCalcVector3.x = mFieldAndhor[RIGHT_ANCHOR].position.x;
 			CalcManager.mCalcVector3.z = mFieldAndhor[FRONT_ANCHOR].position.z + mFieldLength * (0.35f + 0.45f * i + Random.Range(-0.05f,0.05f));
 			
-			mCreateObj = (MainObjectBase)Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT].transform.rotation);
+			mCreateObj = Instantiate(mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT], CalcManager.mCalcVector3, mCreateObjPref[(int)MainStageData.OBJECT_TYPE.SIDE_RIGHT].transform.rotation);
 			mCreateObj.transform.parent = this.transform;
 			
 			mCreateObj.SetMaterial(mObjectMaterial[_areaNo]);

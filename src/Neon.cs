@@ -194,7 +194,7 @@ public class Neon:StateBaseClass {
 
         GameObject obj = Instantiate(
             RunnerEffect
-        ) as GameObject;
+        );
 
         // Each step leaves a new RunnerEffect under its panel; it is not destroyed here.
         obj.transform.parent = mNeonObj[Count].transform;

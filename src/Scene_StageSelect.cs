@@ -55,7 +55,7 @@ public class Scene_StageSelect : StateBaseClass
 		
 		for(int i = 0; i < mStageButton.Length; ++i)
 		{
-			mStageButton[i] = (StageButton)GameObject.Instantiate(mStageButtonPref[i / Define.STAGE_NUM], mStageButtonAnchor[i / Define.STAGE_NUM].transform.position, Quaternion.identity);
+			mStageButton[i] = GameObject.Instantiate(mStageButtonPref[i / Define.STAGE_NUM], mStageButtonAnchor[i / Define.STAGE_NUM].transform.position, Quaternion.identity);
 			mStageButton[i].transform.parent = mStageButtonAnchor[i / Define.STAGE_NUM].transform;
 			mStageButton[i].SetSendTarget(gameObject);
 			mStageButton[i].SetButtonNo(i % Define.STAGE_NUM);
@@ -80,7 +80,7 @@ public class Scene_StageSelect : StateBaseClass
 		for(int i = 0; i < Define.STAGE_NUM; ++i)
 		{
 			// Anchor 3 gets plain green buttons with no StageButton logic or click target.
-			mStageButtonGreen = (GameObject)GameObject.Instantiate(mStageButtonGreenPref, mStageButtonAnchor[3].transform.position, Quaternion.identity);
+			mStageButtonGreen = GameObject.Instantiate(mStageButtonGreenPref, mStageButtonAnchor[3].transform.position, Quaternion.identity);
 			mStageButtonGreen.transform.parent = mStageButtonAnchor[3].transform;
 			CalcManager.mCalcVector2.x =
 				mStageButtonAnchor[3].transform.position.x - (CalcManager.mCalcVector3.x * (STAGE_RANK_NUM - 1)) * 0.5f;

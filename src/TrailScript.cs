@@ -28,7 +28,7 @@ public class TrailScript : MonoBehaviour {
 				// the first 0.02 s of each 0.2 s slice. For example, t=1.35 spawns and t=0.5 does
 				// not.
 				if (this.EffectTemplate.StateTime % 2.0f > 1.0f && this.EffectTemplate.StateTime % 0.2f > 0.02f){
-							inst = (GameObject)Instantiate (tral, new Vector3 (oya.transform.position.x, oya.transform.position.y, oya.transform.position.z), Quaternion.identity);
+							inst = Instantiate (tral, new Vector3 (oya.transform.position.x, oya.transform.position.y, oya.transform.position.z), Quaternion.identity);
 							inst.transform.parent = oya;
 				}
 
