@@ -44,7 +44,7 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 	private Vector2 mPuckArrowDefScaleBuf;
 	private Vector2 mPuckLRArrowDefScale;
 	private Vector2 mPuckLRArrowDefScaleBuf;
-	private float PACK_SPEED = 5E-05f;
+	private float PACK_SPEED = 0.00005f;
 	private float CANCEL_POWER = 0.1f;
 	private float TOUCH_CHECK_LENGTH = 375f;
 	private float GUIDE_LINE_REFRACTION_LENGTH = 1.5f;
@@ -358,9 +358,9 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 						this.mPlayerPitchFlg = true;
 						this.CurveDelay = 0f;
 						CalcManager.mCalcVector3 = SingletonCustom<TouchManager>.Instance.MoveDir(0);
-						// 57.29578 converts radians to degrees. The ±0.05 jitter on x keeps two
-						// identical swipes from giving exactly the same angle.
-						CalcManager.mCalcQuaternion = Quaternion.Euler(0f, 0f, 57.29578f * Mathf.Atan2(CalcManager.mCalcVector3.y, CalcManager.mCalcVector3.x + UnityEngine.Random.Range(-0.05f, 0.05f)));
+						// The ±0.05 jitter on x keeps two identical swipes from giving exactly the
+						// same angle.
+						CalcManager.mCalcQuaternion = Quaternion.Euler(0f, 0f, Mathf.Rad2Deg * Mathf.Atan2(CalcManager.mCalcVector3.y, CalcManager.mCalcVector3.x + UnityEngine.Random.Range(-0.05f, 0.05f)));
 						CalcManager.mCalcVector3 = CalcManager.mCalcQuaternion.eulerAngles;
 						// Unity reports eulerAngles.z in 0..360, so a straight-down swipe reads
 						// 270. A swipe more than ThrowRotRimit (40) off that is clamped to -50 or
@@ -378,13 +378,13 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 						}
 						// Turns the clamped angle back into a unit direction in screen space. At
 						// this point only z holds an angle, in degrees.
-						CalcManager.mCalcVector3.x = Mathf.Cos(CalcManager.mCalcVector3.z * 0.0174532924f);
-						CalcManager.mCalcVector3.y = Mathf.Sin(CalcManager.mCalcVector3.z * 0.0174532924f);
+						CalcManager.mCalcVector3.x = Mathf.Cos(CalcManager.mCalcVector3.z * Mathf.Deg2Rad);
+						CalcManager.mCalcVector3.y = Mathf.Sin(CalcManager.mCalcVector3.z * Mathf.Deg2Rad);
 						CalcManager.mCalcVector3.z = 0f;
 						Vector3 throwVector = CalcManager.mCalcVector3;
 						// Power grows with the square of the drag length, capped at mPuckSpeed.
 						// Example: mPuckSpeed 300 and a drag of 200 give 40000, and times
-						// PACK_SPEED (5E-05) that is 2.
+						// PACK_SPEED (0.00005) that is 2.
 						CalcManager.mCalcVector3 *= Mathf.Pow((SingletonCustom<TouchManager>.Instance.MoveLength(0) <= this.mPuckSpeed) ? SingletonCustom<TouchManager>.Instance.MoveLength(0) : this.mPuckSpeed, 2f);
 						this.PuckToTouchLength = CalcManager.Length(this.mPuckScreenPos, SingletonCustom<TouchManager>.Instance.GetTouchPnt(TouchManager.TOUCH_TYPE.UP, 0));
 						// The direction is reversed when the attacking side throws, so the pitch
@@ -601,7 +601,7 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 						this.mPlayerPitchFlg = true;
 						this.CurveDelay = 0f;
 						CalcManager.mCalcVector3 = SingletonCustom<TouchManager>.Instance.MoveDir(0);
-						CalcManager.mCalcQuaternion = Quaternion.Euler(0f, 0f, 57.29578f * Mathf.Atan2(CalcManager.mCalcVector3.y, CalcManager.mCalcVector3.x + UnityEngine.Random.Range(-0.05f, 0.05f)));
+						CalcManager.mCalcQuaternion = Quaternion.Euler(0f, 0f, Mathf.Rad2Deg * Mathf.Atan2(CalcManager.mCalcVector3.y, CalcManager.mCalcVector3.x + UnityEngine.Random.Range(-0.05f, 0.05f)));
 						CalcManager.mCalcVector3 = CalcManager.mCalcQuaternion.eulerAngles;
 						// Mirror of the fielding clamp: the attacking side aims up-screen, so the
 						// neutral angle is 90 and the clamp gives -230 or -310.
@@ -615,8 +615,8 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 							CalcManager.mCalcVector3 = CalcManager.mVector3Zero;
 							CalcManager.mCalcVector3.z = -this.ThrowRotRimit - 270f;
 						}
-						CalcManager.mCalcVector3.x = Mathf.Cos(CalcManager.mCalcVector3.z * 0.0174532924f);
-						CalcManager.mCalcVector3.y = Mathf.Sin(CalcManager.mCalcVector3.z * 0.0174532924f);
+						CalcManager.mCalcVector3.x = Mathf.Cos(CalcManager.mCalcVector3.z * Mathf.Deg2Rad);
+						CalcManager.mCalcVector3.y = Mathf.Sin(CalcManager.mCalcVector3.z * Mathf.Deg2Rad);
 						CalcManager.mCalcVector3.z = 0f;
 						Vector3 throwVector = CalcManager.mCalcVector3;
 						CalcManager.mCalcVector3 *= Mathf.Pow((SingletonCustom<TouchManager>.Instance.MoveLength(0) <= this.mPuckSpeed) ? SingletonCustom<TouchManager>.Instance.MoveLength(0) : this.mPuckSpeed, 2f);
@@ -777,7 +777,7 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 					this.mPlayerPitchFlg = true;
 					this.CurveDelay = 0f;
 					CalcManager.mCalcVector3 = SingletonCustom<TouchManager>.Instance.MoveDir(0);
-					CalcManager.mCalcQuaternion = Quaternion.Euler(0f, 0f, 57.29578f * Mathf.Atan2(CalcManager.mCalcVector3.y, CalcManager.mCalcVector3.x + UnityEngine.Random.Range(-0.05f, 0.05f)));
+					CalcManager.mCalcQuaternion = Quaternion.Euler(0f, 0f, Mathf.Rad2Deg * Mathf.Atan2(CalcManager.mCalcVector3.y, CalcManager.mCalcVector3.x + UnityEngine.Random.Range(-0.05f, 0.05f)));
 					CalcManager.mCalcVector3 = CalcManager.mCalcQuaternion.eulerAngles;
 					if (CalcManager.mCalcQuaternion.eulerAngles.z - 270f > this.ThrowRotRimit && CalcManager.mCalcQuaternion.eulerAngles.z - 270f > 0f)
 					{
@@ -789,8 +789,8 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 						CalcManager.mCalcVector3 = CalcManager.mVector3Zero;
 						CalcManager.mCalcVector3.z = -this.ThrowRotRimit - 90f;
 					}
-					CalcManager.mCalcVector3.x = Mathf.Cos(CalcManager.mCalcVector3.z * 0.0174532924f);
-					CalcManager.mCalcVector3.y = Mathf.Sin(CalcManager.mCalcVector3.z * 0.0174532924f);
+					CalcManager.mCalcVector3.x = Mathf.Cos(CalcManager.mCalcVector3.z * Mathf.Deg2Rad);
+					CalcManager.mCalcVector3.y = Mathf.Sin(CalcManager.mCalcVector3.z * Mathf.Deg2Rad);
 					CalcManager.mCalcVector3.z = 0f;
 					Vector3 throwVector = CalcManager.mCalcVector3;
 					CalcManager.mCalcVector3 *= Mathf.Pow((SingletonCustom<TouchManager>.Instance.MoveLength(0) <= this.mPuckSpeed) ? SingletonCustom<TouchManager>.Instance.MoveLength(0) : this.mPuckSpeed, 2f);
@@ -1195,7 +1195,7 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 		this.mPuckScreenPos = SingletonCustom<GlobalCameraManager>.Instance.GetMainCamera().GetComponent<Camera>().ScreenToWorldPoint(this.m3DCamera.WorldToScreenPoint(this.mMyPuck.transform.position));
 		this.mGuideLineRefraction.gameObject.SetActive(this.mGuideLine.gameObject.activeSelf);
 		// The +90 makes the arrow sprite point along the swipe.
-		CalcManager.mCalcQuaternion = Quaternion.Euler(0f, 0f, 57.29578f * Mathf.Atan2(SingletonCustom<TouchManager>.Instance.MoveDir(0).y, SingletonCustom<TouchManager>.Instance.MoveDir(0).x) + 90f);
+		CalcManager.mCalcQuaternion = Quaternion.Euler(0f, 0f, Mathf.Rad2Deg * Mathf.Atan2(SingletonCustom<TouchManager>.Instance.MoveDir(0).y, SingletonCustom<TouchManager>.Instance.MoveDir(0).x) + 90f);
 		this.mPuckArrow.transform.rotation = CalcManager.mCalcQuaternion;
 		this.ArrowLeft.transform.rotation = CalcManager.mCalcQuaternion;
 		this.ArrowRight.transform.rotation = CalcManager.mCalcQuaternion;
@@ -1229,7 +1229,7 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 			CalcManager.mCalcVector3 *= -1f;
 		}
 		this.mPuckScreenPos = SingletonCustom<GlobalCameraManager>.Instance.GetMainCamera().GetComponent<Camera>().ScreenToWorldPoint(this.m3DCamera.WorldToScreenPoint(this.mMyPuck.transform.position));
-		CalcManager.mCalcQuaternion = Quaternion.Euler(0f, 0f, 57.29578f * Mathf.Atan2(SingletonCustom<TouchManager>.Instance.MoveDir(0).y, SingletonCustom<TouchManager>.Instance.MoveDir(0).x) + 90f);
+		CalcManager.mCalcQuaternion = Quaternion.Euler(0f, 0f, Mathf.Rad2Deg * Mathf.Atan2(SingletonCustom<TouchManager>.Instance.MoveDir(0).y, SingletonCustom<TouchManager>.Instance.MoveDir(0).x) + 90f);
 		this.mPuckArrow.transform.rotation = CalcManager.mCalcQuaternion;
 		this.ArrowLeft.transform.rotation = CalcManager.mCalcQuaternion;
 		this.ArrowRight.transform.rotation = CalcManager.mCalcQuaternion;
