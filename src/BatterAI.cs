@@ -116,8 +116,8 @@ public class BatterAI : MonoBehaviour
 			}else{
 				// Without a swing, a second roll of 0 to 99 pulls the bat back half the time.
 				int takeChance = 50;
-				int b = Random.Range(0, 100);
-				if (b < takeChance) {
+				int takeRand = Random.Range(0, 100);
+				if (takeRand < takeChance) {
 				Debug.Log("TakeBack"+rand);
 					mBatterManager.TakeBack();
 					takeBackNum++;

@@ -141,9 +141,9 @@ public class BatterManager : SingletonCustom<BatterManager>
 		int r = 0;
 		r = Random.Range(0, 10);
 		if(r < 7){
-			batterRightLeft = 0;
+			batterRightLeft = BATTER_RIGHT;
 		}else{
-			batterRightLeft = 1;
+			batterRightLeft = BATTER_LEFT;
 		}
 	}
 

@@ -132,23 +132,23 @@ public class EnemyBatSwing : StateBaseClass
 	{
 		int rand = 0;
 		rand = Random.Range(0,100);
-		int b = 90;
+		int chance = 90;
 		if(Define.EASY_MODE)
 		{
 			//デバッグ用簡単モード
-            b = 85;
+            chance = 85;
 		}
 		else
 		{
 			//最高難易度
-			b = 90;
+			chance = 90;
 		}
 
 		// Both swing directions use the same threshold, so the direction does not change the odds.
 		if(mMybat.mBatManager.SwingDirection)
 		{
 			//裏
-			if(rand < b)
+			if(rand < chance)
 			{
 				swiflg = true;
 			}
@@ -160,7 +160,7 @@ public class EnemyBatSwing : StateBaseClass
 		else
 		{
 			//表
-			if(rand < b)
+			if(rand < chance)
 			{
 				swiflg = true;
 			}

@@ -559,7 +559,6 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 						this.PitcherButton.SetActive(true);
 					}
 				}
-				float touchDistanceX = Mathf.Abs(SingletonCustom<TouchManager>.Instance.GetTouchPnt(TouchManager.TOUCH_TYPE.DOWN, 0).x - this.mPuckScreenPos.x);
 				if (!this.Centerflg)
 				{
 					// The arrow stretches up to 1.5 above its base scale as the drag nears
@@ -738,7 +737,6 @@ public class MainPitcherManager : SingletonCustom<MainPitcherManager>
 						this.PitcherButton.SetActive(true);
 					}
 				}
-				float touchDistanceX = Mathf.Abs(SingletonCustom<TouchManager>.Instance.GetTouchPnt(TouchManager.TOUCH_TYPE.DOWN, 0).x - this.mPuckScreenPos.x);
 				if (!this.Centerflg)
 				{
 					this.mPuckArrow.ScaleY = this.mPuckArrowDefScale.y + ((SingletonCustom<TouchManager>.Instance.MoveLength(0) > this.mPuckSpeed) ? this.mPuckSpeed : SingletonCustom<TouchManager>.Instance.MoveLength(0)) / this.mPuckSpeed * 1.5f;
